@@ -1,0 +1,126 @@
+using UnityEngine;
+
+/// <summary>
+/// Applies a global light override chosen through LightOption and restores each room's own state
+/// when the option returns to Normal.
+/// </summary>
+public class LightManager : MonoBehaviour {
+
+	public GameObject[] RoomsWithLight;
+    public enum LightOptions{ Normal, AllLightsOn, AllLightsOff};
+    public LightOptions LightOption;
+    private bool[] savedState;
+
+
+	// Update is called once per frame
+	void Update () {
+        // Throws if RoomsWithLight is empty.
+        Debug.Log(RoomsWithLight[0].name);
+
+        if (LightOption == LightOptions.AllLightsOff)
+        {
+            // The snapshot is retaken every frame while an override is active, so it records the
+            // overridden state, not the state from before the override.
+            saveNormalState();
+            ToggleAllLightsOff();
+            LightOption = LightOptions.AllLightsOff;
+        }
+        else if (LightOption == LightOptions.AllLightsOn)
+        {
+            saveNormalState();
+            ToggleAllLightsOn();
+            LightOption = LightOptions.AllLightsOn;
+        }
+        else if(savedState != null)
+        {
+            revertToNormalState();
+            LightOption = LightOptions.Normal;
+        }
+	}
+
+    /// <summary>
+    /// Reads LightOption before the caller resets it to Normal, yet Update only calls this while
+    /// LightOption is Normal, so neither branch matches.
+    /// </summary>
+    private void revertToNormalState()
+    {
+        for (int i = 0; i < RoomsWithLight.Length; i++)
+        {
+                if (!savedState[i] && LightOption == LightOptions.AllLightsOn)
+                {
+                    RoomsWithLight[i].GetComponent<RoomLight>().Toggle();
+                }
+                else if (savedState[i] && LightOption == LightOptions.AllLightsOff)
+                {
+                    RoomsWithLight[i].GetComponent<RoomLight>().Toggle();
+                }
+            }
+            savedState = null;
+
+    }
+    private void saveNormalState()
+    {
+        Debug.Log(RoomsWithLight.Length);
+        savedState = new bool[RoomsWithLight.Length];
+        for (int i = 0; i < RoomsWithLight.Length; i++)
+        {
+            savedState[i] = RoomsWithLight[i].GetComponent<RoomLight>().LightEnabled;
+        }
+    }
+
+    /// <summary>
+    /// Toggles only the first entry that matches temp; objects not in RoomsWithLight are ignored.
+    /// </summary>
+    public void ToggleLight(GameObject temp)
+    {
+
+        foreach (var light in RoomsWithLight)
+        {
+            if (light == temp)
+            {
+
+                light.GetComponent<RoomLight>().Toggle();
+                break;
+            }
+        }
+    }
+
+    /// <summary>
+    /// place must lie within RoomsWithLight.
+    /// </summary>
+    public void ToggleLight(int place)
+    {
+       
+         RoomsWithLight[place].GetComponent<RoomLight>().Toggle();
+        
+    }
+    public void ToggleAllLights()
+    {
+        foreach (var light in RoomsWithLight)
+        {
+             light.GetComponent<RoomLight>().Toggle();
+        }
+    }
+
+    public void ToggleAllLightsOff()
+    {
+        foreach (var light in RoomsWithLight)
+        {
+            if (light.GetComponent<RoomLight>().LightEnabled)
+            {
+                light.GetComponent<RoomLight>().Toggle();
+            }
+        }
+    }
+
+    public void ToggleAllLightsOn()
+    {
+        foreach (var light in RoomsWithLight)
+        {
+            if (!light.GetComponent<RoomLight>().LightEnabled)
+            {
+                light.GetComponent<RoomLight>().Toggle();
+            }
+        }
+    }
+}

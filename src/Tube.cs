@@ -1,0 +1,109 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class Tube : MonoBehaviour 
+{
+    public GameObject Platform;
+    
+    /// <summary>
+    /// Colliders now inside the trigger; kept in step by enter and exit.
+    /// </summary>
+    protected HashSet<Collider2D> collSet = new HashSet<Collider2D>();
+
+	// Use this for initialization
+	void Start () 
+    {
+        
+	}
+
+    IEnumerator TubeSequence()
+    {
+        yield return new WaitForSeconds(1f);
+
+        // Copied because exits during the yield change collSet.
+        HashSet<Collider2D> TubeSet = new HashSet<Collider2D>();
+
+        foreach(Collider2D coll in collSet)
+        {
+            TubeSet.Add(coll);
+        }
+
+        foreach (Collider2D coll in TubeSet)
+        {
+            if (GameTags.GameObjectHasTags(coll.gameObject, GameTags.Tags.SquadMember))
+            {
+                // theoretically, we can stop all pathfinding
+                PathfindingController cont = coll.gameObject.GetComponent<PathfindingController>();
+
+                if (cont != null)
+                {
+                    // Pathing is stopped and disabled so it does not override the set velocity.
+                    cont.StopPathing();
+                    cont.PathfindingEnabled = false;
+                }
+                
+                Vector2 dir = new Vector2(0, PlatformSpeed);
+                coll.gameObject.GetComponent<Rigidbody2D>().velocity = dir;
+            }   
+        }
+
+        Vector2 dir2 = new Vector2(0, PlatformSpeed);
+        Platform.gameObject.GetComponent<Rigidbody2D>().velocity = dir2;
+
+        yield return new WaitForSeconds(1f);
+        // Loads the next section a second after the lift starts.
+        Application.LoadLevel("Level1Section2");
+    }
+
+    public float PlatformSpeed = 15;
+
+    void OnTriggerEnter2D(Collider2D coll)
+    {
+        collSet.Add(coll);
+
+        // Checked on every entry, so each extra entry while the full squad is inside starts the
+        // sequence again.
+        if (correctAmountOfSquadAvailable())
+        {
+            ActivateTube();    
+        }
+    }
+    
+    void OnTriggerExit2D(Collider2D coll)
+    {
+        collSet.Remove(coll);
+    }
+
+    private bool correctAmountOfSquadAvailable()
+    {
+        int count = 0;
+
+        foreach (Collider2D coll in collSet)
+        {
+            if (GameTags.GameObjectHasTags(coll.gameObject, GameTags.Tags.SquadMember))
+            {
+                count++;
+                Debug.Log(count);
+
+                // Becomes true as soon as the count reaches SquadSize.
+                if (count == Constants.instance.SquadSize)
+                {
+                    return true;
+                }
+            }            
+        }
+
+        return false;
+    }
+
+    public void ActivateTube()
+    {
+        if (gameObject.GetComponent<AudioEffect>())
+        {
+            gameObject.GetComponent<AudioEffect>().PlayOneShotEffect(AudioEffect.OneShotSoundEffects.TubeElevator);
+        }
+
+        StartCoroutine(TubeSequence());
+    }	
+}
