@@ -27,7 +27,7 @@ public class InteractableSquad : InteractableEntity
 		{
 			interactions.AddIndirectInteraction("EMP", "emp", this, IndirectSquadAbility);
 		}
-		else if (member.SquadMemberClass == Avatar.SquadClasses.Commando)
+		else if (member.SquadMemberClass == Avatar.SquadClasses.Soldier)
 		{
 			interactions.AddDirectInteraction("SHIELD", "shield", this, DirectSquadAbility);
 		}

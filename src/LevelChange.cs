@@ -90,7 +90,7 @@ public class LevelChange : MonoBehaviour {
 		
 			// Null entries are skipped, since a collider destroyed inside the trigger gets no exit
 			// callback.
-			if(coll != null && GameTags.GameObjectHasTags(coll.gameObject, GameTags.Tags.SQUAD))
+			if(coll != null && GameTags.GameObjectHasTags(coll.gameObject, GameTags.Tags.SquadMember))
 			{
 				squadCount = squadCount + 1;
 				

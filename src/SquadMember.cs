@@ -161,7 +161,7 @@ public class SquadMember : Avatar, ITrapInteractable {
 	public override void TrapInteract(Trap.Traps trapType, GameObject trap){
 
 		//Traps that do damage
-		if(trapType == Trap.Traps.Normal){
+		if(trapType == Trap.Traps.Spike){
 			ApplyDamage(10, trap);
 		}
 

@@ -16,7 +16,7 @@ public class TimeObjective : AbstractObjective
 
 		// The first poll starts the countdown; polls then return false until Countdown sets the
 		// status to complete.
-		if( this.status == ObjectiveStatus.idle)
+		if( this.status == ObjectiveStatus.incomplete)
 		{
 			this.StartCoroutine(Countdown());
 			return false;

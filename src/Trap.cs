@@ -43,18 +43,18 @@ public abstract class Trap : MonoBehaviour
     }
 
     /// <summary>
-    /// A trap only hits the opposing side: P1 targets for an Enemy-tagged trap, Enemy targets for a
-    /// P1-tagged trap. An untagged trap hits nothing.
+    /// A trap only hits the opposing side: SquadMember targets for an Enemy-tagged trap, Enemy targets for a
+    /// SquadMember-tagged trap. An untagged trap hits nothing.
     /// </summary>
     protected bool IsValidTarget(Collider2D coll)
     {
-        if (GameTags.GameObjectHasTags(coll.gameObject, GameTags.Tags.P1) &&
+        if (GameTags.GameObjectHasTags(coll.gameObject, GameTags.Tags.SquadMember) &&
             GameTags.GameObjectHasTags(gameObject, GameTags.Tags.Enemy))
         {
             return true;
         } 
         else if (GameTags.GameObjectHasTags(coll.gameObject, GameTags.Tags.Enemy) &&
-            GameTags.GameObjectHasTags(gameObject, GameTags.Tags.P1))
+            GameTags.GameObjectHasTags(gameObject, GameTags.Tags.SquadMember))
         {
             return true;
         }

@@ -37,7 +37,7 @@ public class Vent : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter2D(Collider2D coll){
-		if(GameTags.GameObjectHasTags(coll.gameObject, GameTags.Tags.SQUAD)){
+		if(GameTags.GameObjectHasTags(coll.gameObject, GameTags.Tags.SquadMember)){
 			// Only scouts are recorded; other squad classes pass through without teleporting.
 			if(coll.gameObject.GetComponent<SquadMember>().SquadMemberClass == Avatar.SquadClasses.Scout){
 				collSet.Add(coll);
@@ -50,7 +50,7 @@ public class Vent : MonoBehaviour {
 	}
 	
 	void OnTriggerExit2D(Collider2D coll){
-		if(GameTags.GameObjectHasTags(coll.gameObject, GameTags.Tags.SQUAD)){
+		if(GameTags.GameObjectHasTags(coll.gameObject, GameTags.Tags.SquadMember)){
 			if(coll.gameObject.GetComponent<SquadMember>().SquadMemberClass == Avatar.SquadClasses.Scout){
 				collSet.Remove(coll);
 			}
