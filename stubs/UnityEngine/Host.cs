@@ -288,15 +288,28 @@ namespace UnityEngine
 			return copy;
 		}
 
-		static void CopyFields (Object from, Object to, Dictionary<Object, Object> map) {
-			for (Type t = from.GetType(); t != null && t != typeof(Object); t = t.BaseType) {
+		/// <summary>As Unity's serializer does, a new component's null serialized strings, arrays and lists start empty.</summary>
+		internal static void FillSerialized (Component c) {
+			foreach (FieldInfo f in SerializedFields(c.GetType())) {
+				if (f.GetValue(c) != null || typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+				if (f.FieldType == typeof(string)) f.SetValue(c, "");
+				else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+				else if (f.FieldType.IsGenericType) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+			}
+		}
+
+		static IEnumerable<FieldInfo> SerializedFields (Type type) {
+			for (Type t = type; t != null && t != typeof(Object); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (f.IsInitOnly || f.IsNotSerialized) continue;
 					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-					if (!Serializable(f.FieldType)) continue;
-					f.SetValue(to, CopyValue(f.GetValue(from), map));
+					if (Serializable(f.FieldType)) yield return f;
 				}
 			}
+		}
+
+		static void CopyFields (Object from, Object to, Dictionary<Object, Object> map) {
+			foreach (FieldInfo f in SerializedFields(from.GetType())) f.SetValue(to, CopyValue(f.GetValue(from), map));
 		}
 
 		static bool Serializable (Type type) {

@@ -127,6 +127,7 @@ namespace UnityEngine
 				}
 			}
 			Component c = (Component)Activator.CreateInstance(type, true);
+			Host.FillSerialized(c);
 			Attach(c);
 			if (!isAsset) Host.Added(c);
 			return c;

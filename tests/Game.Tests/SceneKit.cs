@@ -38,3 +38,52 @@ static class SceneKit
 		return go;
 	}
 }
+
+static class Squad
+{
+	/// <summary>Waypoints in a row at y 0, each linked to its neighbours, then the WaypointManager that reads them.</summary>
+	public static GameObject[] Floor (params float[] xs) {
+		GameObject[] points = new GameObject[xs.Length];
+		for (int i = 0; i < xs.Length; i++) {
+			points[i] = SceneKit.Tagged("Waypoint" + i, new Vector3(xs[i], 0f, 0f), GameTags.Tags.Waypoint);
+			points[i].AddComponent<SpriteRenderer>();
+			WaypointController controller = points[i].AddComponent<WaypointController>();
+			controller.EnabledForSquad = controller.EnabledForEnemy = true;
+		}
+		for (int i = 0; i < xs.Length; i++) {
+			if (i > 0) points[i].GetComponent<WaypointController>().AdjacentWaypoints.Add(points[i - 1]);
+			if (i < xs.Length - 1) points[i].GetComponent<WaypointController>().AdjacentWaypoints.Add(points[i + 1]);
+		}
+		new GameObject("WaypointManager").AddComponent<WaypointManager>();
+		return points;
+	}
+
+	public static GameObject Bullet (bool friendly) {
+		GameObject bullet = Host.Asset(friendly ? "Bullet" : "HostileBullet");
+		bullet.AddComponent<Rigidbody2D>().gravityScale = 0f;
+		SceneKit.Box<BoxCollider2D>(bullet, new Vector2(0.2f, 0.2f), true);
+		bullet.AddComponent<BulletController>().IsFriendly = friendly;
+		return bullet;
+	}
+
+	public static SquadMember Member (string name, Vector3 position, Avatar.SquadClasses squadClass) {
+		GameObject go = SceneKit.Unit(name, position, GameTags.Tags.SquadMember, GameTags.Tags.Selectable, GameTags.Tags.Pathfinding);
+		go.AddComponent<SpriteRenderer>();
+		SquadMember member = go.AddComponent<SquadMember>();
+		member.SquadMemberClass = squadClass;
+		go.AddComponent<PathfindingController>().UsedPathfindingList = PathfindingLists.Squad;
+		go.AddComponent<GunController>().Bullet = Bullet(true);
+		go.AddComponent<PlayerBehaviorController>();
+		return member;
+	}
+
+	public static Enemy Guard (string name, Vector3 position) {
+		GameObject go = SceneKit.Unit(name, position, GameTags.Tags.Enemy, GameTags.Tags.Pathfinding);
+		go.AddComponent<SpriteRenderer>();
+		Enemy guard = go.AddComponent<Enemy>();
+		go.AddComponent<PathfindingController>().UsedPathfindingList = PathfindingLists.Enemy;
+		go.AddComponent<GunController>().Bullet = Bullet(false);
+		go.AddComponent<EnemyBehaviorController>();
+		return guard;
+	}
+}

@@ -1,0 +1,59 @@
+using UnityEngine;
+using Xunit;
+
+public class DoorsTests
+{
+	[Fact]
+	public void J07_Doors () {
+		SquadMember medic = null;
+		Door automatic = null, neutral = null;
+		WaypointController neutralPoint = null;
+		SceneKit.Load("Doors", () => {
+			GameObject[] floor = Squad.Floor(-6f, -2f, 2f, 6f, 10f);
+			automatic = SceneKit.Box<BoxCollider2D>(new GameObject("AutoDoor"), new Vector2(1f, 2f), false).gameObject.AddComponent<Door>();
+			automatic.transform.position = floor[2].transform.position;
+			automatic.Automatic = true;
+			DoorTrigger trigger = automatic.gameObject.AddComponent<DoorTrigger>();
+			trigger.Door = automatic.gameObject;
+			trigger.WaypointController = floor[2];
+			neutral = SceneKit.Box<BoxCollider2D>(new GameObject("Door"), new Vector2(1f, 2f), false).gameObject.AddComponent<Door>();
+			neutral.transform.position = floor[4].transform.position;
+			neutral.isOpen = true;
+			trigger = neutral.gameObject.AddComponent<DoorTrigger>();
+			trigger.Door = neutral.gameObject;
+			trigger.WaypointController = floor[4];
+			neutralPoint = floor[4].GetComponent<WaypointController>();
+			GameObject wait = SceneKit.Tagged("WaitPoint", new Vector3(-4f, 0f, 0f), GameTags.Tags.ActionPoint);
+			SceneKit.Box<BoxCollider2D>(wait, Vector2.one, true);
+			wait.AddComponent<SpriteRenderer>();
+			wait.AddComponent<WaitActionPointController>().WaitTime = 1f;
+			new GameObject("ActionManager").AddComponent<ActionManager>();
+			medic = Squad.Member("Medic", new Vector3(-6f, 0f, 0f), Avatar.SquadClasses.Medic);
+		});
+		Host.Step();
+		Assert.False(automatic.isOpen);
+
+		medic.GetComponent<PlayerBehaviorController>().PathTo(new Vector3(5.5f, 0f, 0f));
+		Host.Run(0.5f);
+		float paused = medic.transform.position.x;
+		Assert.InRange(paused, -5.2f, -3.2f);
+		Host.Run(0.5f);
+		Assert.Equal(paused, medic.transform.position.x);
+
+		bool opened = false;
+		for (int i = 0; i < 180 && medic.GetComponent<PathfindingController>().CurrentlyPathing; i++) {
+			Host.Step();
+			opened |= automatic.isOpen;
+		}
+		Assert.True(opened);
+		Assert.Equal(5.5f, medic.transform.position.x, 1);
+		Host.Step();
+		Assert.False(automatic.isOpen);
+
+		neutral.ToggleLocked();
+		Assert.False(neutralPoint.EnabledForSquad || neutralPoint.EnabledForEnemy);
+		Assert.True(neutral.isLocked);
+		neutral.ToggleLocked();
+		Assert.True(neutralPoint.EnabledForSquad && neutralPoint.EnabledForEnemy);
+	}
+}
