@@ -1,0 +1,51 @@
+using UnityEngine;
+using Xunit;
+
+public class CamerasTests
+{
+	[Fact]
+	public void J13_CamerasAndSentries () {
+		RotateCamera sweep = null;
+		SquadMember scout = null;
+		Enemy guard = null, intruder = null;
+		GunController turret = null;
+		SceneKit.Load("Cameras", () => {
+			GameObject cam = new GameObject("SecurityCamera");
+			cam.AddComponent<MeshFilter>();
+			cam.AddComponent<MeshRenderer>();
+			cam.AddComponent<PolygonCollider2D>().isTrigger = true;
+			sweep = cam.AddComponent<RotateCamera>();
+			sweep.ReverseDirection = true;
+			SecurityCamera security = cam.AddComponent<SecurityCamera>();
+			security.Camera = sweep;
+			guard = Squad.Guard("Guard", new Vector3(10f, 2f, 0f));
+			EnemyBehaviorController brain = guard.GetComponent<EnemyBehaviorController>();
+			brain.AggroRadius = 0;
+			brain.DeaggroRadius = 100;
+			security.Enemies = new[] { brain };
+			scout = Squad.Member("Scout", new Vector3(0f, 8f, 0f), Avatar.SquadClasses.Scout);
+
+			turret = Squad.Member("Turret", new Vector3(-20f, 0f, 0f), Avatar.SquadClasses.SentryTurret).GetComponent<GunController>();
+			GameObject range = SceneKit.Box<BoxCollider2D>(new GameObject("SentryRange"), new Vector2(6f, 2f), true).gameObject;
+			range.transform.position = new Vector3(-20f, 0f, 0f);
+			range.AddComponent<SentryTargeting>().Turret = turret.gameObject;
+			intruder = SceneKit.Unit("Intruder", new Vector3(-30f, 0f, 0f), GameTags.Tags.Enemy).AddComponent<Enemy>();
+		});
+		Host.Run(1f);
+		float angle = sweep.transform.localEulerAngles.z;
+		Assert.InRange(angle, 15f, 25f);
+		Assert.False(guard.GetComponent<GunController>().IsShooting);
+
+		scout.transform.position = new Vector3(8f, 2f, 0f);
+		Host.Run(0.5f);
+		angle = sweep.transform.localEulerAngles.z;
+		Host.Run(0.5f);
+		Assert.Equal(angle, sweep.transform.localEulerAngles.z);
+		Assert.True(guard.GetComponent<GunController>().IsShooting);
+
+		Assert.False(turret.IsShooting);
+		intruder.transform.position = new Vector3(-18f, 0f, 0f);
+		Host.Run(0.1f);
+		Assert.True(turret.IsShooting);
+	}
+}
