@@ -1,0 +1,91 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>The jobs the demo level holds, played through the example's own commands.</summary>
+public class ExampleTests
+{
+	static void Play (params string[] commands) {
+		foreach (string command in commands) Program.Execute(command);
+	}
+
+	/// <summary>The example's start, then Return on "play" and a wait for the HUD.</summary>
+	static void StartLevel () {
+		Host.Reset();
+		DemoScenes.Register();
+		Application.LoadLevel(0);
+		Play("key return", "wait 3");
+	}
+
+	static GameObject Find (string name) { return GameObject.Find(name); }
+
+	static bool Selected (string name) {
+		return Camera.main.GetComponent<MouseController>().GetSelectedObjects().Contains(Find(name));
+	}
+
+	[Fact]
+	public void J01_Start () {
+		Host.Reset();
+		DemoScenes.Register();
+		Application.LoadLevel(0);
+		Assert.Equal("Title", Host.LoadedLevel);
+		Play("key return", "wait 0.1");
+		Assert.Equal("Level1Section1", Host.LoadedLevel);
+		Assert.Equal(-9.5f, Find("CharPanel1").transform.localPosition.x, 1);
+		Play("wait 3");
+		Assert.Equal(-7f, Find("CharPanel1").transform.localPosition.x, 1);
+		Assert.Equal(-7f, Find("CharPanel2").transform.localPosition.x, 1);
+	}
+
+	[Fact]
+	public void J02_Select () {
+		StartLevel();
+		Play("mouse -6 0", "click");
+		Assert.True(Selected("Medic"));
+		Assert.Equal(new Color(.6f, .6f, 1f, 1f), Find("Medic").renderer.material.color);
+		Play("mouse -5 0", "click ctrl");
+		Assert.True(Selected("Medic") && Selected("Soldier"));
+		Play("mouse 0 4", "click");
+		Assert.False(Selected("Medic") || Selected("Soldier"));
+		Play("mouse -7 -1", "drag -4 1");
+		Assert.True(Selected("Medic") && Selected("Soldier"));
+	}
+
+	[Fact]
+	public void J03_Move () {
+		StartLevel();
+		Play("mouse -6 0", "click", "mouse 6 0", "rclick", "wait 5");
+		Assert.Equal(6f, Find("Medic").transform.position.x, 1);
+		Assert.False(Find("Medic").GetComponent<PathfindingController>().CurrentlyPathing);
+		Assert.Equal(-5f, Find("Soldier").transform.position.x, 1);
+	}
+
+	[Fact]
+	public void J04_Attack () {
+		StartLevel();
+		Enemy guard = Find("Guard").GetComponent<Enemy>();
+		KillObjective kill = Find("KillTheGuard").GetComponent<KillObjective>();
+		Play("mouse -6 0", "click", "mouse -5 0", "click ctrl", "mouse 7 0", "rclick", "wait 3");
+		Assert.True(Find("Medic").transform.position.x > -2f);
+		Play("wait 10");
+		Assert.True(guard.Dead);
+		Assert.False(guard.gameObject.activeSelf);
+		Assert.True(kill.Complete);
+		Assert.True(Find("ObjectiveManager").GetComponent<ObjectiveManager>().ObjectivesComplete());
+	}
+
+	[Fact]
+	public void J06_RadialMenu () {
+		StartLevel();
+		Play("mouse -6 0", "click", "mouse 0 0", "rhold", "wait 1");
+		UI_Rad_ContextElem[] buttons = System.Array.ConvertAll(GameObject.FindGameObjectsWithTag(GameTags.GameTag), g => g.GetComponent<UI_Rad_ContextElem>());
+		buttons = System.Array.FindAll(buttons, b => b != null);
+		Assert.Equal(new[] { "Move" }, System.Array.ConvertAll(buttons, b => b.text));
+		Vector3 at = buttons[0].transform.position;
+		Play(string.Format(System.Globalization.CultureInfo.InvariantCulture, "mouse {0} {1}", at.x, at.y), "wait 0.5");
+		Assert.Equal("MOVE", Find("p_UI_RadMenu(Clone)").GetComponent<UI_Rad_Mgr>().text.targetText);
+		Play("click", "wait 3");
+		Assert.Equal(0f, Find("Medic").transform.position.x, 1);
+		Assert.Null(Find("p_UI_RadMenu(Clone)"));
+		Assert.Null(Find("p_UI_Rad_Button(Clone)"));
+	}
+}
