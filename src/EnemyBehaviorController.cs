@@ -16,8 +16,7 @@ public class EnemyBehaviorController : AbstractBehaviorController {
 	private static int aggroCount = 0;
 	
 	/// <summary>
-	/// Hides the base version, so Deaggro's call below lands on the base method and does not
-	/// recurse.
+	/// Hides the base version inside this class, so Deaggro calls the base method explicitly.
 	/// </summary>
 	private void StopShootingWithPathing() {
 		Deaggro ();
@@ -50,7 +49,7 @@ public class EnemyBehaviorController : AbstractBehaviorController {
                 UI_AlertColor.ChangeColor(68, 232, 255);
 			}
 			aggroed = false;
-			StopShootingWithPathing ();
+			base.StopShootingWithPathing ();
 		}
 	}
 	

@@ -173,8 +173,9 @@ public class InteractableManager {
                         return false;
                     }
                     // Neither direct path returns true, so the caller gets false even when the
-                    // interaction was started.
-                    target.GetComponent<AbstractInteractable>().DirectInteraction(str, source.GetComponent<AbstractInteractable>());
+                    // interaction was started. With nothing selected the source is null and the
+                    // player acts directly.
+                    target.GetComponent<AbstractInteractable>().DirectInteraction(str, source == null ? null : source.GetComponent<AbstractInteractable>());
                 } else {
                     target.GetComponent<AbstractInteractable>().DirectInteraction(str, source.GetComponent<AbstractInteractable>());
                 }

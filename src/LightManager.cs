@@ -19,8 +19,8 @@ public class LightManager : MonoBehaviour {
 
         if (LightOption == LightOptions.AllLightsOff)
         {
-            // The snapshot is retaken every frame while an override is active, so it records the
-            // overridden state, not the state from before the override.
+            // The snapshot is taken on the first override frame only, so it records the state from
+            // before the override.
             saveNormalState();
             ToggleAllLightsOff();
             LightOption = LightOptions.AllLightsOff;
@@ -39,18 +39,13 @@ public class LightManager : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Reads LightOption before the caller resets it to Normal, yet Update only calls this while
-    /// LightOption is Normal, so neither branch matches.
+    /// Toggles back each room whose light differs from the snapshot, then drops the snapshot.
     /// </summary>
     private void revertToNormalState()
     {
         for (int i = 0; i < RoomsWithLight.Length; i++)
         {
-                if (!savedState[i] && LightOption == LightOptions.AllLightsOn)
-                {
-                    RoomsWithLight[i].GetComponent<RoomLight>().Toggle();
-                }
-                else if (savedState[i] && LightOption == LightOptions.AllLightsOff)
+                if (savedState[i] != RoomsWithLight[i].GetComponent<RoomLight>().LightEnabled)
                 {
                     RoomsWithLight[i].GetComponent<RoomLight>().Toggle();
                 }
@@ -60,6 +55,10 @@ public class LightManager : MonoBehaviour {
     }
     private void saveNormalState()
     {
+        if (savedState != null)
+        {
+            return;
+        }
         Debug.Log(RoomsWithLight.Length);
         savedState = new bool[RoomsWithLight.Length];
         for (int i = 0; i < RoomsWithLight.Length; i++)

@@ -89,3 +89,76 @@ public class ExampleTests
 		Assert.Null(Find("p_UI_Rad_Button(Clone)"));
 	}
 }
+
+public class InteractTests
+{
+	static void Play (params string[] commands) {
+		foreach (string command in commands) Program.Execute(command);
+	}
+
+	static UI_Rad_ContextElem Button (string label) {
+		foreach (GameObject g in GameObject.FindGameObjectsWithTag(GameTags.GameTag)) {
+			UI_Rad_ContextElem elem = g.GetComponent<UI_Rad_ContextElem>();
+			if (elem != null && elem.text == label) return elem;
+		}
+		return null;
+	}
+
+	[Fact]
+	public void J05_Interact () {
+		Host.Reset();
+		DemoScenes.Register();
+		Application.LoadLevel(1);
+		Play("wait 1");
+		GameObject door = GameObject.Find("Door");
+		GameObject console = new GameObject("Console");
+		console.tag = GameTags.GameTag;
+		console.transform.position = new Vector3(-2f, 0f, 0f);
+		console.AddComponent<GameTags>().AssignedTags.Add(GameTags.Tags.Interactable);
+		console.AddComponent<BoxCollider2D>().isTrigger = true;
+		InteractableTrigger trigger = console.AddComponent<InteractableTrigger>();
+		trigger.playerInteractable = true;
+		trigger.AttachedInteractable = door.GetComponent<GameTags>();
+
+		Play("mouse -2 0", "rclick");
+		Assert.True(trigger.Enabled);
+		Assert.False(door.GetComponent<GameTags>().Tag(GameTags.Tags.Interactable));
+		Play("rclick");
+		Assert.False(trigger.Enabled);
+		Assert.True(door.GetComponent<GameTags>().Tag(GameTags.Tags.Interactable));
+
+		Play("mouse -5 0", "click", "mouse 4 0", "rclick", "wait 4");
+		Assert.True(door.GetComponent<Door>().isOpen);
+		Assert.InRange(GameObject.Find("Soldier").transform.position.x, 1f, 4.5f);
+
+		Play("mouse -2 0", "rhold", "wait 1");
+		Vector3 at = Button("Examine").transform.position;
+		Play(string.Format(System.Globalization.CultureInfo.InvariantCulture, "mouse {0} {1}", at.x, at.y), "wait 0.5", "click", "wait 3");
+		GameObject text = GameObject.Find("p_UI_FloatingText(Clone)");
+		Assert.Equal("A Console", text.GetComponent<tk2dTextMesh>().text);
+		Assert.Equal(console.transform.position, text.transform.position);
+	}
+
+	[Fact]
+	public void J12_EnemyAI () {
+		Host.Reset();
+		DemoScenes.Register();
+		Application.LoadLevel(1);
+		Play("wait 1");
+		Enemy guard = GameObject.Find("Guard").GetComponent<Enemy>();
+		GunController gun = guard.GetComponent<GunController>();
+		SquadMember medic = GameObject.Find("Medic").GetComponent<SquadMember>();
+		tk2dSprite alert = GameObject.Find("AlertLight").GetComponent<tk2dSprite>();
+		Play("mouse -6 0", "click", "mouse 2 0", "rclick", "wait 3");
+		Assert.True(gun.IsShooting);
+		Assert.Equal(Color.red, alert.color);
+
+		medic.Invisible = true;
+		Play("wait 0.5");
+		Assert.False(gun.IsShooting);
+		float guardX = guard.transform.position.x;
+		Play("mouse -6 0", "rclick", "wait 4");
+		Assert.Equal(guardX, guard.transform.position.x, 1);
+		Assert.False(gun.IsShooting);
+	}
+}

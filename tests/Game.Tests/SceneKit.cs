@@ -30,6 +30,18 @@ static class SceneKit
 		return go.GetComponent<T>();
 	}
 
+	/// <summary>The main camera with the MouseController the interactions read, and the UI_Manager it finds.</summary>
+	public static GameObject Rig (Vector3 position) {
+		GameObject ui = new GameObject("UI_Manager");
+		ui.AddComponent<UI_Mgr>().blackScreen = ui.AddComponent<tk2dSprite>();
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.transform.position = position;
+		cam.AddComponent<Camera>();
+		cam.AddComponent<MouseController>();
+		return cam;
+	}
+
 	/// <summary>A moving unit: a Rigidbody2D without gravity and a trigger box.</summary>
 	public static GameObject Unit (string name, Vector3 position, params GameTags.Tags[] tags) {
 		GameObject go = Tagged(name, position, tags);
