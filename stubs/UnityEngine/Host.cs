@@ -25,6 +25,7 @@ namespace UnityEngine
 		public static bool QuitRequested { get; internal set; }
 
 		public static void Reset () {
+			foreach (GameObject go in world.ToArray()) DestroyNow(go);
 			world.Clear();
 			scenes.Clear();
 			resources.Clear();

@@ -1,0 +1,122 @@
+using UnityEngine;
+using Xunit;
+
+public class BossTests
+{
+	static GameObject Shot (string name, BossBulletController.BossBulletTypes type, GameObject plasmaField) {
+		GameObject shot = Host.Asset(name);
+		shot.AddComponent<Rigidbody2D>().gravityScale = 0f;
+		SceneKit.Box<BoxCollider2D>(shot, new Vector2(0.3f, 0.3f), true);
+		BossBulletController bullet = shot.AddComponent<BossBulletController>();
+		bullet.BossBulletType = type;
+		bullet.PlasmaField = plasmaField;
+		return shot;
+	}
+
+	static Door BossDoor (string name, float y) {
+		GameObject point = SceneKit.Tagged(name + "Point", new Vector3(40f, y, 0f), GameTags.Tags.Waypoint);
+		point.AddComponent<WaypointController>();
+		Door door = SceneKit.Box<BoxCollider2D>(new GameObject(name), new Vector2(1f, 2f), false).gameObject.AddComponent<Door>();
+		door.transform.position = point.transform.position;
+		DoorTrigger trigger = door.gameObject.AddComponent<DoorTrigger>();
+		trigger.Door = door.gameObject;
+		trigger.WaypointController = point;
+		return door;
+	}
+
+	[Fact]
+	public void J14_Boss () {
+		BossMovementController body = null;
+		Enemy core = null;
+		BossAvatar head = null, tail = null;
+		BossGunController guns = null;
+		GameObject turret = null;
+		SquadMember soldier = null;
+		Boss boss = null;
+		SceneKit.Load("Boss", () => {
+			GameObject field = Host.Asset("PlasmaField");
+			SceneKit.Box<BoxCollider2D>(field, new Vector2(2f, 2f), true);
+			field.AddComponent<ActivatePlasmaField>();
+			GameObject partShot = Shot("PartShot", BossBulletController.BossBulletTypes.Gun, null);
+
+			body = SceneKit.Box<BoxCollider2D>(new GameObject("Boss"), Vector2.one, true).gameObject.AddComponent<BossMovementController>();
+			body.RightBound = 30;
+			body.UpperBound = 20;
+			body.MovementEnabled = false;
+			core = body.gameObject.AddComponent<Enemy>();
+			core.EnemyClass = Avatar.EnemyClasses.Boss;
+			core.Health = 300;
+			boss = body.gameObject.AddComponent<Boss>();
+			boss.DoorTop = BossDoor("DoorTop", 10f).gameObject;
+			boss.DoorBottom = BossDoor("DoorBottom", 0f).gameObject;
+			BossAvatar[] parts = new BossAvatar[3];
+			string[] names = { "BossHead", "BossPart1", "BossPart2" };
+			for (int i = 0; i < 3; i++) {
+				GameObject part = SceneKit.Unit(names[i], new Vector3(15f, 0f, 0f), GameTags.Tags.Enemy, GameTags.Tags.Boss);
+				part.transform.parent = body.transform;
+				part.AddComponent<SpriteRenderer>();
+				part.AddComponent<BossPartController>().Bullet = partShot;
+				parts[i] = part.AddComponent<BossAvatar>();
+			}
+			head = parts[0];
+			tail = parts[2];
+
+			guns = new GameObject("BossGuns").AddComponent<BossGunController>();
+			guns.transform.position = new Vector3(15f, 8f, 0f);
+			guns.BossBullet = Shot("BossBullet", BossBulletController.BossBulletTypes.Gun, null);
+			guns.BossBomb = Shot("BossBomb", BossBulletController.BossBulletTypes.Bomb, null);
+			guns.BossPlasma = Shot("BossPlasma", BossBulletController.BossBulletTypes.Plasma, field);
+			turret = new GameObject("BossTurret");
+			turret.transform.position = guns.transform.position;
+			turret.AddComponent<BossTurret>();
+			guns.BossTurretHead = turret;
+			GameObject range = SceneKit.Box<BoxCollider2D>(new GameObject("BossRange"), new Vector2(40f, 20f), true).gameObject;
+			range.transform.position = new Vector3(15f, 5f, 0f);
+			range.AddComponent<BossTargeting>().Boss = guns.gameObject;
+			guns.BossTargetingTrigger = range;
+
+			GameObject wake = SceneKit.Box<BoxCollider2D>(new GameObject("BossTrigger"), new Vector2(1f, 4f), true).gameObject;
+			wake.transform.position = new Vector3(-30f, 0f, 0f);
+			wake.AddComponent<BossTrigger>().Boss = body.gameObject;
+			soldier = Squad.Member("Soldier", new Vector3(-40f, 0f, 0f), Avatar.SquadClasses.Soldier);
+		});
+		Host.Run(1f);
+		Assert.Equal(15f, head.transform.position.x);
+
+		soldier.transform.position = new Vector3(-30f, 0f, 0f);
+		Host.Run(0.1f);
+		Assert.True(body.MovementEnabled);
+		float highest = 0f;
+		bool partsFired = false;
+		for (int i = 0; i < 240; i++) {
+			Host.Step();
+			highest = Mathf.Max(highest, head.transform.position.y);
+			partsFired |= GameObject.Find("PartShot(Clone)") != null;
+		}
+		Assert.True(highest > 1f);
+		Assert.NotEqual(15f, head.transform.position.x);
+		Assert.True(partsFired);
+
+		Assert.False(guns.Shooting);
+		soldier.transform.position = new Vector3(5f, 0f, 0f);
+		Host.Run(0.1f);
+		Assert.True(guns.Shooting);
+		Assert.NotEqual(0f, turret.transform.eulerAngles.z);
+		bool gun = false, bomb = false, plasma = false;
+		for (int i = 0; i < 400; i++) {
+			Host.Step();
+			gun |= GameObject.Find("BossBullet(Clone)") != null;
+			bomb |= GameObject.Find("BossBomb(Clone)") != null;
+			plasma |= GameObject.Find("BossPlasma(Clone)") != null;
+		}
+		Assert.True(gun && bomb && plasma);
+		Assert.True(soldier.Health < 100);
+
+		head.ApplyDamage(50, null);
+		tail.ApplyDamage(30, null);
+		Assert.Equal(220, core.Health);
+
+		boss.OpenDoors();
+		Assert.True(boss.DoorTop.GetComponent<Door>().isOpen && boss.DoorBottom.GetComponent<Door>().isOpen);
+	}
+}
