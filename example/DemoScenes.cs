@@ -78,7 +78,7 @@ public static class DemoScenes
 		Avatars.Clear();
 		Doors.Clear();
 		Camera("Main Camera", new Vector3(0f, 0f, -10f), 5f).tag = "MainCamera";
-		new GameObject("Constants").AddComponent<Constants>();
+		new GameObject("Constants").AddComponent<Constants>().LastPlayedLevel = 1;
 
 		LineRunnerController minigame = new GameObject("Minigame").AddComponent<LineRunnerController>();
 		minigame.MainMenu = new GameObject("MinigameMenu");
@@ -142,6 +142,8 @@ public static class DemoScenes
 
 	static UI_Hud_CharPanel Panel (Transform hud, int index, Avatar avatar) {
 		UI_Hud_CharPanel panel = Sprite<UI_Hud_CharPanel>("CharPanel" + (index + 1), hud, new Vector3(-7f, 7f - 1.5f * index, -5f));
+		panel.tag = GameTags.GameTag;
+		panel.gameObject.AddComponent<GameTags>().AssignedTags = new List<GameTags.Tags> { GameTags.Tags.Interface };
 		Box<BoxCollider2D>(panel.gameObject, new Vector2(2f, 1.2f), true);
 		panel.basePanel = panel.gameObject.AddComponent<tk2dSprite>();
 		panel.portrait = Sprite<tk2dSprite>("Portrait", panel.transform, new Vector3(-0.6f, 0f, 0f));
@@ -165,8 +167,10 @@ public static class DemoScenes
 	static void BuildLevel () {
 		Avatars.Clear();
 		Doors.Clear();
-		new GameObject("Constants").AddComponent<Constants>().SquadSize = 2;
-		MusicPlayer music = new GameObject("MusicPlayer").AddComponent<MusicPlayer>();
+		Constants constants = new GameObject("Constants").AddComponent<Constants>();
+		constants.SquadSize = 2;
+		constants.CurrentLevel = constants.LastPlayedLevel = 1;
+		MusicPlayer music = new GameObject("Music").AddComponent<MusicPlayer>();
 		music.gameObject.AddComponent<AudioSource>();
 		music.Level1Music = new AudioClip { name = "Level1Music" };
 		music.Level2Music = new AudioClip { name = "Level2Music" };

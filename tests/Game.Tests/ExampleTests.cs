@@ -87,6 +87,20 @@ public class ExampleTests
 		Assert.Equal(0f, Find("Medic").transform.position.x, 1);
 		Assert.Null(Find("p_UI_RadMenu(Clone)"));
 		Assert.Null(Find("p_UI_Rad_Button(Clone)"));
+
+		// The 2D Toolkit menu pair: the controller fills its buttons, a button forwards its action.
+		RadialMenuController menu = new GameObject("RadialMenu").AddComponent<RadialMenuController>();
+		menu.text = menu.gameObject.AddComponent<tk2dTextMesh>();
+		menu.Buttons = new[] { new GameObject("Button0").AddComponent<RadialButton>(), new GameObject("Button1").AddComponent<RadialButton>() };
+		Play("mouse -4 0", "rhold", "wait 0.1");
+		Assert.Equal(0f, Find("Medic").transform.position.x, 1);
+		menu.UpdateRadialButtonContent(Camera.main.GetComponent<MouseController>().InteractableManager.InteractionOptionsToArray(null));
+		Assert.Equal("Move", menu.Buttons[0].Content.Text);
+		Assert.Null(menu.Buttons[1].Content);
+		Play("send Button0 HoverText");
+		Assert.Equal("Move", menu.text.text);
+		Play("send Button0 ButtonInteraction", "wait 2");
+		Assert.Equal(-4f, Find("Medic").transform.position.x, 1);
 	}
 }
 
