@@ -17,7 +17,8 @@ public static class DemoScenes
 		AddPrefabs();
 	}
 
-	static GameObject Tagged (string name, Vector3 position, params GameTags.Tags[] tags) {
+	/// <summary>An object with GameTags, as the editor makes one.</summary>
+	public static GameObject Tagged (string name, Vector3 position, params GameTags.Tags[] tags) {
 		GameObject go = new GameObject(name);
 		go.tag = GameTags.GameTag;
 		go.transform.position = position;
@@ -25,7 +26,7 @@ public static class DemoScenes
 		return go;
 	}
 
-	static T Box<T> (GameObject go, Vector2 size, bool trigger) where T : Component {
+	public static T Box<T> (GameObject go, Vector2 size, bool trigger) where T : Component {
 		BoxCollider2D box = go.AddComponent<BoxCollider2D>();
 		box.size = size;
 		box.isTrigger = trigger;

@@ -302,7 +302,7 @@ namespace UnityEngine
 		static IEnumerable<FieldInfo> SerializedFields (Type type) {
 			for (Type t = type; t != null && t != typeof(Object); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.IsInitOnly || f.IsNotSerialized) continue;
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) continue;
 					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
 					if (Serializable(f.FieldType)) yield return f;
 				}

@@ -26,14 +26,9 @@ public class AudioTests
 			clips = new GameObject("GameAudioList").AddComponent<AudioList>();
 			clips.DoorOpen = new AudioClip { name = "DoorOpen" };
 			clips.PistolShot = new AudioClip { name = "PistolShot" };
-			GameObject point = new GameObject("DoorPoint");
-			point.AddComponent<WaypointController>();
-			door = SceneKit.Box<BoxCollider2D>(new GameObject("Door"), Vector2.one, false).gameObject.AddComponent<Door>();
+			door = Squad.Door("Door", Squad.Floor(0f, 4f)[0]);
 			door.gameObject.AddComponent<AudioSource>();
 			door.gameObject.AddComponent<AudioEffect>().GameAudioList = clips.gameObject;
-			DoorTrigger trigger = door.gameObject.AddComponent<DoorTrigger>();
-			trigger.Door = door.gameObject;
-			trigger.WaypointController = point;
 		});
 		Host.AddScene("Level2", () => Music(MusicPlayer.LevelList.Level2));
 		Application.LoadLevel("Level1");

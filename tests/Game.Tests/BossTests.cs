@@ -6,23 +6,13 @@ public class BossTests
 	static GameObject Shot (string name, BossBulletController.BossBulletTypes type, GameObject plasmaField) {
 		GameObject shot = Host.Asset(name);
 		shot.AddComponent<Rigidbody2D>().gravityScale = 0f;
-		SceneKit.Box<BoxCollider2D>(shot, new Vector2(0.3f, 0.3f), true);
+		DemoScenes.Box<BoxCollider2D>(shot, new Vector2(0.3f, 0.3f), true);
 		BossBulletController bullet = shot.AddComponent<BossBulletController>();
 		bullet.BossBulletType = type;
 		bullet.PlasmaField = plasmaField;
 		return shot;
 	}
 
-	static Door BossDoor (string name, float y) {
-		GameObject point = SceneKit.Tagged(name + "Point", new Vector3(40f, y, 0f), GameTags.Tags.Waypoint);
-		point.AddComponent<WaypointController>();
-		Door door = SceneKit.Box<BoxCollider2D>(new GameObject(name), new Vector2(1f, 2f), false).gameObject.AddComponent<Door>();
-		door.transform.position = point.transform.position;
-		DoorTrigger trigger = door.gameObject.AddComponent<DoorTrigger>();
-		trigger.Door = door.gameObject;
-		trigger.WaypointController = point;
-		return door;
-	}
 
 	[Fact]
 	public void J14_Boss () {
@@ -35,11 +25,11 @@ public class BossTests
 		Boss boss = null;
 		SceneKit.Load("Boss", () => {
 			GameObject field = Host.Asset("PlasmaField");
-			SceneKit.Box<BoxCollider2D>(field, new Vector2(2f, 2f), true);
+			DemoScenes.Box<BoxCollider2D>(field, new Vector2(2f, 2f), true);
 			field.AddComponent<ActivatePlasmaField>();
 			GameObject partShot = Shot("PartShot", BossBulletController.BossBulletTypes.Gun, null);
 
-			body = SceneKit.Box<BoxCollider2D>(new GameObject("Boss"), Vector2.one, true).gameObject.AddComponent<BossMovementController>();
+			body = DemoScenes.Box<BoxCollider2D>(new GameObject("Boss"), Vector2.one, true).gameObject.AddComponent<BossMovementController>();
 			body.RightBound = 30;
 			body.UpperBound = 20;
 			body.MovementEnabled = false;
@@ -47,8 +37,9 @@ public class BossTests
 			core.EnemyClass = Avatar.EnemyClasses.Boss;
 			core.Health = 300;
 			boss = body.gameObject.AddComponent<Boss>();
-			boss.DoorTop = BossDoor("DoorTop", 10f).gameObject;
-			boss.DoorBottom = BossDoor("DoorBottom", 0f).gameObject;
+			GameObject[] doorPoints = Squad.Floor(40f, 44f);
+			boss.DoorTop = Squad.Door("DoorTop", doorPoints[0]).gameObject;
+			boss.DoorBottom = Squad.Door("DoorBottom", doorPoints[1]).gameObject;
 			BossAvatar[] parts = new BossAvatar[3];
 			string[] names = { "BossHead", "BossPart1", "BossPart2" };
 			for (int i = 0; i < 3; i++) {
@@ -70,12 +61,12 @@ public class BossTests
 			turret.transform.position = guns.transform.position;
 			turret.AddComponent<BossTurret>();
 			guns.BossTurretHead = turret;
-			GameObject range = SceneKit.Box<BoxCollider2D>(new GameObject("BossRange"), new Vector2(40f, 20f), true).gameObject;
+			GameObject range = DemoScenes.Box<BoxCollider2D>(new GameObject("BossRange"), new Vector2(40f, 20f), true).gameObject;
 			range.transform.position = new Vector3(15f, 5f, 0f);
 			range.AddComponent<BossTargeting>().Boss = guns.gameObject;
 			guns.BossTargetingTrigger = range;
 
-			GameObject wake = SceneKit.Box<BoxCollider2D>(new GameObject("BossTrigger"), new Vector2(1f, 4f), true).gameObject;
+			GameObject wake = DemoScenes.Box<BoxCollider2D>(new GameObject("BossTrigger"), new Vector2(1f, 4f), true).gameObject;
 			wake.transform.position = new Vector3(-30f, 0f, 0f);
 			wake.AddComponent<BossTrigger>().Boss = body.gameObject;
 			soldier = Squad.Member("Soldier", new Vector3(-40f, 0f, 0f), Avatar.SquadClasses.Soldier);

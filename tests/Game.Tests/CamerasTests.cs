@@ -26,7 +26,7 @@ public class CamerasTests
 			scout = Squad.Member("Scout", new Vector3(0f, 8f, 0f), Avatar.SquadClasses.Scout);
 
 			turret = Squad.Member("Turret", new Vector3(-20f, 0f, 0f), Avatar.SquadClasses.SentryTurret).GetComponent<GunController>();
-			GameObject range = SceneKit.Box<BoxCollider2D>(new GameObject("SentryRange"), new Vector2(6f, 2f), true).gameObject;
+			GameObject range = DemoScenes.Box<BoxCollider2D>(new GameObject("SentryRange"), new Vector2(6f, 2f), true).gameObject;
 			range.transform.position = new Vector3(-20f, 0f, 0f);
 			range.AddComponent<SentryTargeting>().Turret = turret.gameObject;
 			intruder = SceneKit.Unit("Intruder", new Vector3(-30f, 0f, 0f), GameTags.Tags.Enemy).AddComponent<Enemy>();

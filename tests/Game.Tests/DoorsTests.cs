@@ -10,21 +10,13 @@ public class DoorsTests
 		WaypointController neutralPoint = null;
 		SceneKit.Load("Doors", () => {
 			GameObject[] floor = Squad.Floor(-6f, -2f, 2f, 6f, 10f);
-			automatic = SceneKit.Box<BoxCollider2D>(new GameObject("AutoDoor"), new Vector2(1f, 2f), false).gameObject.AddComponent<Door>();
-			automatic.transform.position = floor[2].transform.position;
+			automatic = Squad.Door("AutoDoor", floor[2]);
 			automatic.Automatic = true;
-			DoorTrigger trigger = automatic.gameObject.AddComponent<DoorTrigger>();
-			trigger.Door = automatic.gameObject;
-			trigger.WaypointController = floor[2];
-			neutral = SceneKit.Box<BoxCollider2D>(new GameObject("Door"), new Vector2(1f, 2f), false).gameObject.AddComponent<Door>();
-			neutral.transform.position = floor[4].transform.position;
+			neutral = Squad.Door("Door", floor[4]);
 			neutral.isOpen = true;
-			trigger = neutral.gameObject.AddComponent<DoorTrigger>();
-			trigger.Door = neutral.gameObject;
-			trigger.WaypointController = floor[4];
 			neutralPoint = floor[4].GetComponent<WaypointController>();
-			GameObject wait = SceneKit.Tagged("WaitPoint", new Vector3(-4f, 0f, 0f), GameTags.Tags.ActionPoint);
-			SceneKit.Box<BoxCollider2D>(wait, Vector2.one, true);
+			GameObject wait = DemoScenes.Tagged("WaitPoint", new Vector3(-4f, 0f, 0f), GameTags.Tags.ActionPoint);
+			DemoScenes.Box<BoxCollider2D>(wait, Vector2.one, true);
 			wait.AddComponent<SpriteRenderer>();
 			wait.AddComponent<WaitActionPointController>().WaitTime = 1f;
 			new GameObject("ActionManager").AddComponent<ActionManager>();

@@ -6,7 +6,7 @@ public class FlyingBossTests
 	static GameObject Shot (string name) {
 		GameObject shot = Host.Asset(name);
 		shot.AddComponent<Rigidbody2D>().gravityScale = 0f;
-		SceneKit.Box<BoxCollider2D>(shot, new Vector2(0.3f, 0.3f), true);
+		DemoScenes.Box<BoxCollider2D>(shot, new Vector2(0.3f, 0.3f), true);
 		shot.AddComponent<FlyingBossBulletController>();
 		return shot;
 	}
@@ -41,7 +41,7 @@ public class FlyingBossTests
 			boss.BossBomb = Shot("Bomb");
 			boss.BossLaser = laser;
 			boss.BossIonCannon = Shot("IonCannon");
-			GameObject range = SceneKit.Box<BoxCollider2D>(new GameObject("BossRange"), new Vector2(60f, 30f), true).gameObject;
+			GameObject range = DemoScenes.Box<BoxCollider2D>(new GameObject("BossRange"), new Vector2(60f, 30f), true).gameObject;
 			range.transform.position = new Vector3(20f, 40f, 0f);
 			range.AddComponent<BossTargeting>().Boss = boss.gameObject;
 			boss.BossTargetingTrigger = range;

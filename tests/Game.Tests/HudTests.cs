@@ -17,7 +17,7 @@ public class HudTests
 		UI_Mgr ui = GameObject.Find("UI_Manager").GetComponent<UI_Mgr>();
 		UI_Hud_Elem elem = Hud<UI_Hud_Elem>("TopBar", new Vector3(0f, 7f, 0f));
 		UI_Button button = Hud<UI_Button>("PauseButton", new Vector3(6f, -3f, 0f));
-		SceneKit.Box<BoxCollider2D>(button.gameObject, Vector2.one, true);
+		DemoScenes.Box<BoxCollider2D>(button.gameObject, Vector2.one, true);
 		button.btnBase = button.gameObject.AddComponent<tk2dSprite>();
 		button.btnHilight = Hud<tk2dSprite>("Hilight", Vector3.zero);
 		button.btnText = Hud<tk2dTextMesh>("Label", Vector3.zero);

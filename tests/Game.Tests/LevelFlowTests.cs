@@ -16,7 +16,7 @@ public class LevelFlowTests
 	}
 
 	static GameObject Trigger (string name, float x) {
-		GameObject go = SceneKit.Box<BoxCollider2D>(new GameObject(name), new Vector2(2f, 2f), true).gameObject;
+		GameObject go = DemoScenes.Box<BoxCollider2D>(new GameObject(name), new Vector2(2f, 2f), true).gameObject;
 		go.transform.position = new Vector3(x, 0f, 0f);
 		return go;
 	}

@@ -4,7 +4,7 @@ using Xunit;
 public class LightsTests
 {
 	static RoomLight Room (string name, float x, bool lit) {
-		GameObject room = SceneKit.Box<BoxCollider2D>(new GameObject(name), new Vector2(6f, 4f), true).gameObject;
+		GameObject room = DemoScenes.Box<BoxCollider2D>(new GameObject(name), new Vector2(6f, 4f), true).gameObject;
 		room.transform.position = new Vector3(x, 0f, 0f);
 		room.AddComponent<Rigidbody2D>().gravityScale = 0f;
 		RoomLight light = room.AddComponent<RoomLight>();
@@ -13,7 +13,7 @@ public class LightsTests
 	}
 
 	static LightState Lamp (string name, float x) {
-		GameObject lamp = SceneKit.Box<BoxCollider2D>(new GameObject(name), Vector2.one, false).gameObject;
+		GameObject lamp = DemoScenes.Box<BoxCollider2D>(new GameObject(name), Vector2.one, false).gameObject;
 		lamp.transform.position = new Vector3(x, 0f, 0f);
 		lamp.AddComponent<MeshRenderer>();
 		LightState state = lamp.AddComponent<LightState>();

@@ -8,7 +8,7 @@ public class MenusTests
 	}
 
 	static T Button<T> (string name, float x, float y) where T : Component {
-		GameObject button = SceneKit.Box<BoxCollider2D>(new GameObject(name), Vector2.one, true).gameObject;
+		GameObject button = DemoScenes.Box<BoxCollider2D>(new GameObject(name), Vector2.one, true).gameObject;
 		button.transform.position = new Vector3(x, y, 0f);
 		return button.AddComponent<T>();
 	}

@@ -16,9 +16,9 @@ public class ObjectiveDoorsTests
 			ObjectiveManager manager = new GameObject("ObjectiveManager").AddComponent<ObjectiveManager>();
 			manager.ObjectiveMenuText = new GameObject("Menu").AddComponent<tk2dTextMesh>();
 			manager.ObjectivePanelText = new GameObject("Panel").AddComponent<tk2dTextMesh>();
-			KillObjective kill = SceneKit.Tagged("Kill", Vector3.zero, GameTags.Tags.Objective).AddComponent<KillObjective>();
+			KillObjective kill = DemoScenes.Tagged("Kill", Vector3.zero, GameTags.Tags.Objective).AddComponent<KillObjective>();
 			kill.TrackedTargets = new List<Avatar> { guard };
-			door = SceneKit.Box<BoxCollider2D>(new GameObject("VaultDoor"), new Vector2(1f, 2f), false).gameObject.AddComponent<ObjectiveDoor>();
+			door = DemoScenes.Box<BoxCollider2D>(new GameObject("VaultDoor"), new Vector2(1f, 2f), false).gameObject.AddComponent<ObjectiveDoor>();
 			door.transform.position = floor[1].transform.position;
 			door.Requirement = kill;
 			ODoorTrigger trigger = door.gameObject.AddComponent<ODoorTrigger>();

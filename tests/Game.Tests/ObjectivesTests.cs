@@ -5,7 +5,7 @@ using Xunit;
 public class ObjectivesTests
 {
 	static T Objective<T> (string name, bool primary, bool listed) where T : AbstractObjective {
-		GameObject go = listed ? SceneKit.Tagged(name, Vector3.zero, GameTags.Tags.Objective) : new GameObject(name);
+		GameObject go = listed ? DemoScenes.Tagged(name, Vector3.zero, GameTags.Tags.Objective) : new GameObject(name);
 		T objective = go.AddComponent<T>();
 		objective.Name = name;
 		objective.ShortDescription = name;

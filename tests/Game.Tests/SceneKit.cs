@@ -5,7 +5,7 @@ using UnityEngine;
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// What the editor does for a test scene: new objects with GameTags, and a one-scene world to load.
+/// What the editor does for a test scene: a one-scene world to load, a camera rig and moving units.
 /// </summary>
 static class SceneKit
 {
@@ -13,21 +13,6 @@ static class SceneKit
 		Host.Reset();
 		Host.AddScene(name, build);
 		Application.LoadLevel(name);
-	}
-
-	public static GameObject Tagged (string name, Vector3 position, params GameTags.Tags[] tags) {
-		GameObject go = new GameObject(name);
-		go.tag = GameTags.GameTag;
-		go.transform.position = position;
-		go.AddComponent<GameTags>().AssignedTags = new List<GameTags.Tags>(tags);
-		return go;
-	}
-
-	public static T Box<T> (GameObject go, Vector2 size, bool trigger) where T : Component {
-		BoxCollider2D box = go.AddComponent<BoxCollider2D>();
-		box.size = size;
-		box.isTrigger = trigger;
-		return go.GetComponent<T>();
 	}
 
 	/// <summary>The main camera with the MouseController the interactions read, and the UI_Manager it finds.</summary>
@@ -44,9 +29,9 @@ static class SceneKit
 
 	/// <summary>A moving unit: a Rigidbody2D without gravity and a trigger box.</summary>
 	public static GameObject Unit (string name, Vector3 position, params GameTags.Tags[] tags) {
-		GameObject go = Tagged(name, position, tags);
+		GameObject go = DemoScenes.Tagged(name, position, tags);
 		go.AddComponent<Rigidbody2D>().gravityScale = 0f;
-		Box<BoxCollider2D>(go, Vector2.one, true);
+		DemoScenes.Box<BoxCollider2D>(go, Vector2.one, true);
 		return go;
 	}
 }
@@ -57,7 +42,7 @@ static class Squad
 	public static GameObject[] Floor (params float[] xs) {
 		GameObject[] points = new GameObject[xs.Length];
 		for (int i = 0; i < xs.Length; i++) {
-			points[i] = SceneKit.Tagged("Waypoint" + i, new Vector3(xs[i], 0f, 0f), GameTags.Tags.Waypoint);
+			points[i] = DemoScenes.Tagged("Waypoint" + i, new Vector3(xs[i], 0f, 0f), GameTags.Tags.Waypoint);
 			points[i].AddComponent<SpriteRenderer>();
 			WaypointController controller = points[i].AddComponent<WaypointController>();
 			controller.EnabledForSquad = controller.EnabledForEnemy = true;
@@ -70,10 +55,20 @@ static class Squad
 		return points;
 	}
 
+	/// <summary>A door standing on a waypoint, with the DoorTrigger that keeps the waypoint's access.</summary>
+	public static Door Door (string name, GameObject waypoint) {
+		Door door = DemoScenes.Box<BoxCollider2D>(new GameObject(name), new Vector2(1f, 2f), false).gameObject.AddComponent<Door>();
+		door.transform.position = waypoint.transform.position;
+		DoorTrigger trigger = door.gameObject.AddComponent<DoorTrigger>();
+		trigger.Door = door.gameObject;
+		trigger.WaypointController = waypoint;
+		return door;
+	}
+
 	public static GameObject Bullet (bool friendly) {
 		GameObject bullet = Host.Asset(friendly ? "Bullet" : "HostileBullet");
 		bullet.AddComponent<Rigidbody2D>().gravityScale = 0f;
-		SceneKit.Box<BoxCollider2D>(bullet, new Vector2(0.2f, 0.2f), true);
+		DemoScenes.Box<BoxCollider2D>(bullet, new Vector2(0.2f, 0.2f), true);
 		bullet.AddComponent<BulletController>().IsFriendly = friendly;
 		return bullet;
 	}

@@ -4,7 +4,7 @@ using Xunit;
 public class TransportTests
 {
 	static Elevator Lift (string name, Vector3 position) {
-		GameObject go = SceneKit.Box<BoxCollider2D>(new GameObject(name), new Vector2(2f, 2f), true).gameObject;
+		GameObject go = DemoScenes.Box<BoxCollider2D>(new GameObject(name), new Vector2(2f, 2f), true).gameObject;
 		go.transform.position = position;
 		go.AddComponent<Interactable>().type = Interactable.interactableTypes.Elevator;
 		return go.AddComponent<Elevator>();
@@ -32,21 +32,21 @@ public class TransportTests
 			soldier = Squad.Member("Soldier", new Vector3(0.3f, 0f, 0f), Avatar.SquadClasses.Soldier);
 			scout = Squad.Member("Scout", new Vector3(17f, 0f, 0f), Avatar.SquadClasses.Scout);
 
-			GameObject vent = SceneKit.Box<BoxCollider2D>(new GameObject("Vent"), Vector2.one, true).gameObject;
+			GameObject vent = DemoScenes.Box<BoxCollider2D>(new GameObject("Vent"), Vector2.one, true).gameObject;
 			vent.transform.position = new Vector3(20f, 0f, 0f);
-			GameObject exit = SceneKit.Box<BoxCollider2D>(new GameObject("VentExit"), Vector2.one, true).gameObject;
+			GameObject exit = DemoScenes.Box<BoxCollider2D>(new GameObject("VentExit"), Vector2.one, true).gameObject;
 			exit.transform.position = new Vector3(30f, 5f, 0f);
 			vent.AddComponent<Vent>().destinationVent = exit;
 			exit.AddComponent<Vent>().destinationVent = vent;
 
-			train = SceneKit.Box<BoxCollider2D>(new GameObject("Train"), new Vector2(4f, 2f), true).gameObject.AddComponent<Train>();
+			train = DemoScenes.Box<BoxCollider2D>(new GameObject("Train"), new Vector2(4f, 2f), true).gameObject.AddComponent<Train>();
 			train.transform.position = new Vector3(60f, 0f, 0f);
 			train.gameObject.AddComponent<Rigidbody2D>().gravityScale = 0f;
 			train.gameObject.AddComponent<AudioSource>();
 			train.gameObject.AddComponent<InteractableTrain>().playerInteractable = true;
 			onTrack = SceneKit.Unit("Guard", new Vector3(50f, 0f, 0f), GameTags.Tags.Enemy).AddComponent<Enemy>();
 
-			tube = SceneKit.Box<BoxCollider2D>(new GameObject("Tube"), new Vector2(2f, 2f), true).gameObject;
+			tube = DemoScenes.Box<BoxCollider2D>(new GameObject("Tube"), new Vector2(2f, 2f), true).gameObject;
 			tube.transform.position = new Vector3(80f, 0f, 0f);
 			Tube lift = tube.AddComponent<Tube>();
 			lift.Platform = new GameObject("Platform");

@@ -4,8 +4,8 @@ using Xunit;
 public class TrapsTests
 {
 	static T Trap<T> (string name, Vector3 position) where T : Trap {
-		GameObject go = SceneKit.Tagged(name, position, GameTags.Tags.Enemy);
-		return SceneKit.Box<BoxCollider2D>(go, new Vector2(2f, 1f), true).gameObject.AddComponent<T>();
+		GameObject go = DemoScenes.Tagged(name, position, GameTags.Tags.Enemy);
+		return DemoScenes.Box<BoxCollider2D>(go, new Vector2(2f, 1f), true).gameObject.AddComponent<T>();
 	}
 
 	[Fact]

@@ -4,9 +4,9 @@ using Xunit;
 public class VisionTests
 {
 	static VisionTrigger Room (string name, float x) {
-		GameObject room = SceneKit.Tagged(name, new Vector3(x, 0f, 0f), GameTags.Tags.Vision);
+		GameObject room = DemoScenes.Tagged(name, new Vector3(x, 0f, 0f), GameTags.Tags.Vision);
 		room.transform.localScale = new Vector3(10f, 4f, 1f);
-		return SceneKit.Box<BoxCollider2D>(room, Vector2.one, true).gameObject.AddComponent<VisionTrigger>();
+		return DemoScenes.Box<BoxCollider2D>(room, Vector2.one, true).gameObject.AddComponent<VisionTrigger>();
 	}
 
 	[Fact]
