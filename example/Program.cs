@@ -37,6 +37,11 @@ public static class Program
 		if (objectives != null) {
 			Console.WriteLine("objectives: " + objectives.GetComponent<ObjectiveManager>().ObjectivePanelText.text.Replace("\n", " | "));
 		}
+		GameObject minigame = GameObject.Find("Minigame");
+		if (minigame != null) {
+			LineRunnerController game = minigame.GetComponent<LineRunnerController>();
+			Console.WriteLine("minigame: " + (game.Ingame ? "running, " + game.score + " of " + game.points + " points" : game.EndGame.text.Replace("\n", " | ")));
+		}
 		foreach (GameObject b in GameObject.FindGameObjectsWithTag(GameTags.GameTag).Where(g => g.GetComponent<UI_Rad_ContextElem>() != null)) {
 			UI_Rad_ContextElem elem = b.GetComponent<UI_Rad_ContextElem>();
 			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "radial button {0} at {1:F1} {2:F1}", elem.text, b.transform.position.x, b.transform.position.y));

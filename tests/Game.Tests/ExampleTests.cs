@@ -48,6 +48,10 @@ public class ExampleTests
 		Assert.False(Selected("Medic") || Selected("Soldier"));
 		Play("mouse -7 -1", "drag -4 1");
 		Assert.True(Selected("Medic") && Selected("Soldier"));
+		Play("mouse 0 4", "click", "mouse -6 0", "click", "wait 0.5", "click");
+		Assert.False(Selected("Soldier"));
+		Play("click");
+		Assert.True(Selected("Medic") && Selected("Soldier"));
 	}
 
 	[Fact]
