@@ -464,8 +464,9 @@ public class PathfindingController : MonoBehaviour
 			{
 				float dist = Mathf.Abs(((Vector2) WV3.Position - locationv2).magnitude);
 
-				// Distance must be within the last found distance and maximum distance; a waypoint as far
-				// as the one already found still counts, so a point midway between two is not lost.
+				// Distance must be within the last found distance and maximum distance; a waypoint
+				// as far as the one already found still counts, so a point midway between two is
+				// not lost.
 				if (dist < tempDist && dist >= maxLastDistance && WV3 != WaypointArray[0])
 				{
 					// Ensure we don't find the same thing repeatedly, by checking our found points on the horizontal.

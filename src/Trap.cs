@@ -43,8 +43,8 @@ public abstract class Trap : MonoBehaviour
     }
 
     /// <summary>
-    /// A trap only hits the opposing side: SquadMember targets for an Enemy-tagged trap, Enemy targets for a
-    /// SquadMember-tagged trap. An untagged trap hits nothing.
+    /// A trap only hits the opposing side: SquadMember targets for an Enemy-tagged trap, Enemy
+    /// targets for a SquadMember-tagged trap. An untagged trap hits nothing.
     /// </summary>
     protected bool IsValidTarget(Collider2D coll)
     {

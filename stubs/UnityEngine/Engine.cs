@@ -31,8 +31,6 @@ namespace UnityEngine
 		public static void Log (object message) { Console.Out.WriteLine(message); }
 		public static void LogError (object message) { Console.Error.WriteLine(message); }
 		public static void LogException (Exception exception) { Console.Error.WriteLine(exception); }
-		public static void DrawLine (Vector3 start, Vector3 end) { }
-		public static void DrawLine (Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine (Vector3 start, Vector3 end, Color color, float duration) { }
 	}
 
@@ -54,7 +52,6 @@ namespace UnityEngine
 	{
 		[SerializeField] float m_OrthographicSize = 5f;
 		public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
-		public bool orthographic { get { return true; } set { } }
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
 		static IEnumerable<Camera> Enabled () {
@@ -93,43 +90,27 @@ namespace UnityEngine
 		public Vector2 mainTextureScale = Vector2.one;
 
 		public Material (Shader shader) { this.shader = shader; }
-		public Material (Material source) {
-			shader = source.shader;
-			color = source.color;
-			mainTextureScale = source.mainTextureScale;
-			name = source.name;
-			foreach (KeyValuePair<string, Color> c in source.colors) colors[c.Key] = c.Value;
-		}
 
 		public void SetColor (string propertyName, Color value) { colors[propertyName] = value; }
-		public Color GetColor (string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
 	}
 
 	public struct Bounds
 	{
 		public Vector3 center, size;
 		public Bounds (Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-		public Vector3 extents { get { return size / 2f; } }
-		public Vector3 min { get { return center - extents; } }
-		public Vector3 max { get { return center + extents; } }
 	}
 
 	public class Renderer : Component
 	{
 		[SerializeField] bool m_Enabled = true;
 		[SerializeField] int m_SortingOrder;
-		[SerializeField] Material m_SharedMaterial;
 		[NonSerialized] Material ownMaterial;
 
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 		public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
-		public Material sharedMaterial { get { return ownMaterial ?? m_SharedMaterial; } set { m_SharedMaterial = value; ownMaterial = null; } }
-
+		/// <summary>The renderer's own material, made on first use.</summary>
 		public Material material {
-			get {
-				if (ownMaterial == null) ownMaterial = m_SharedMaterial != null ? new Material(m_SharedMaterial) : new Material(Shader.Find("Default"));
-				return ownMaterial;
-			}
+			get { return ownMaterial ?? (ownMaterial = new Material(Shader.Find("Default"))); }
 			set { ownMaterial = value; }
 		}
 

@@ -100,10 +100,8 @@ namespace UnityEngine
 		public static KeyCode KeyFromName (string name) { return Parse(name); }
 
 		public static bool GetKey (KeyCode key) { return held.Contains(key); }
-		public static bool GetKey (string name) { return held.Contains(Parse(name)); }
 		public static bool GetKeyDown (KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyDown (string name) { return down.Contains(Parse(name)); }
-		public static bool GetKeyUp (KeyCode key) { return up.Contains(key); }
 		public static bool GetMouseButton (int button) { return mouseHeld[button]; }
 		public static bool GetMouseButtonDown (int button) { return mouseDown[button]; }
 		public static bool GetMouseButtonUp (int button) { return mouseUp[button]; }

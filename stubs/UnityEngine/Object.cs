@@ -178,14 +178,7 @@ namespace UnityEngine
 		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
-		public void SendMessage (string methodName) {
-			foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>()) {
-				MethodInfo m = Host.FindMessage(mb.GetType(), methodName, 0);
-				if (m == null) continue;
-				object result = m.Invoke(mb, null);
-				if (result is IEnumerator routine) mb.StartCoroutine(routine);
-			}
-		}
+		public void SendMessage (string methodName) { Host.Message(this, methodName); }
 
 		public static GameObject Find (string name) {
 			return Host.SceneObjects().FirstOrDefault(go => go.activeInHierarchy && go.name == name);
@@ -214,7 +207,6 @@ namespace UnityEngine
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
 		public T GetComponent<T> () { return owner.GetComponent<T>(); }
-		public Component GetComponent (Type type) { return owner.GetComponent(type); }
 		public T[] GetComponents<T> () { return owner.GetComponents<T>(); }
 		public T GetComponentInChildren<T> () { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T> () { return owner.GetComponentsInChildren<T>(); }
@@ -224,7 +216,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return owner.audio; } }
 		public Collider2D collider2D { get { return owner.collider2D; } }
 		public Rigidbody2D rigidbody2D { get { return owner.rigidbody2D; } }
-		public void SendMessage (string methodName) { owner.SendMessage(methodName); }
 	}
 
 	public class Behaviour : Component
@@ -258,8 +249,6 @@ namespace UnityEngine
 			foreach (Coroutine c in routines) c.stopped = true;
 			routines.Clear();
 		}
-
-		public static void print (object message) { Debug.Log(message); }
 	}
 
 	public sealed class Coroutine
@@ -318,12 +307,9 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
 		}
 
-		public Vector3 TransformDirection (Vector3 direction) { return rotation * direction; }
 		public Vector3 InverseTransformDirection (Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Transform parent {
 			get { return parentValue; }
@@ -353,13 +339,7 @@ namespace UnityEngine
 		public Transform GetChild (int index) { return children[index]; }
 		public IEnumerator GetEnumerator () { return children.ToList().GetEnumerator(); }
 
-		public Transform Find (string name) { return children.FirstOrDefault(c => c.name == name); }
-
 		public void Translate (Vector3 translation) { position += rotation * translation; }
-		public void Translate (float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-
 		public void Rotate (Vector3 axis, float angle) { m_LocalRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis); }
-		public void Rotate (Vector3 eulerAngles) { m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulerAngles); }
-		public void Rotate (float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 	}
 }

@@ -49,8 +49,6 @@ namespace UnityEngine
 	public class PolygonCollider2D : Collider2D
 	{
 		[SerializeField] Vector2[] m_Points = new Vector2[0];
-		public int pathCount { get { return 1; } }
-		public Vector2[] points { get { return m_Points; } set { m_Points = value; } }
 		public void SetPath (int index, Vector2[] points) { m_Points = points; }
 		internal override Vector2[] LocalPoints () { return m_Points; }
 	}
@@ -59,10 +57,8 @@ namespace UnityEngine
 	{
 		[SerializeField] Vector2 m_Velocity;
 		[SerializeField] float m_GravityScale = 1f;
-		[SerializeField] bool m_IsKinematic;
 		public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
 		public float gravityScale { get { return m_GravityScale; } set { m_GravityScale = value; } }
-		public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
 		public void AddForce (Vector2 force) { m_Velocity += force; }
 	}
 
@@ -70,8 +66,7 @@ namespace UnityEngine
 	{
 		public Collider2D collider { get; internal set; }
 		public Vector2 point { get; internal set; }
-		public float fraction { get; internal set; }
-		public float distance { get; internal set; }
+		internal float fraction;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 		public static implicit operator bool (RaycastHit2D hit) { return hit.collider != null; }
 	}
@@ -79,10 +74,6 @@ namespace UnityEngine
 	public struct LayerMask
 	{
 		static string[] names;
-
-		public int value;
-		public static implicit operator int (LayerMask mask) { return mask.value; }
-		public static implicit operator LayerMask (int value) { return new LayerMask { value = value }; }
 
 		public static int NameToLayer (string layerName) {
 			if (names == null) {
@@ -107,8 +98,7 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		public const int DefaultRaycastLayers = ~(1 << 2);
-		public static Vector2 gravity = new Vector2(0, -9.81f);
+		const int DefaultRaycastLayers = ~(1 << 2);
 		static readonly Dictionary<Tuple<Collider2D, Collider2D>, bool> contacts = new Dictionary<Tuple<Collider2D, Collider2D>, bool>();
 
 		internal static void Reset () { contacts.Clear(); }
@@ -128,8 +118,8 @@ namespace UnityEngine
 			foreach (GameObject go in Host.SceneObjects()) {
 				if (!go.activeInHierarchy) continue;
 				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
-				if (body == null || body.isKinematic) continue;
-				body.velocity += gravity * body.gravityScale * dt;
+				if (body == null) continue;
+				body.velocity += (Vector2)Physics.gravity * body.gravityScale * dt;
 				go.transform.position += (Vector3)(body.velocity * dt);
 			}
 
@@ -176,18 +166,14 @@ namespace UnityEngine
 			return Cast(start, end, layerMask).FirstOrDefault();
 		}
 
-		public static RaycastHit2D[] LinecastAll (Vector2 start, Vector2 end) { return LinecastAll(start, end, DefaultRaycastLayers); }
-		public static RaycastHit2D[] LinecastAll (Vector2 start, Vector2 end, int layerMask) { return Cast(start, end, layerMask).ToArray(); }
+		public static RaycastHit2D[] LinecastAll (Vector2 start, Vector2 end) { return Cast(start, end, DefaultRaycastLayers).ToArray(); }
 
-		public static RaycastHit2D Raycast (Vector2 origin, Vector2 direction) { return Raycast(origin, direction, Mathf.Infinity, DefaultRaycastLayers); }
-		public static RaycastHit2D Raycast (Vector2 origin, Vector2 direction, float distance) { return Raycast(origin, direction, distance, DefaultRaycastLayers); }
 		public static RaycastHit2D Raycast (Vector2 origin, Vector2 direction, float distance, int layerMask) {
 			return RayHits(origin, direction, distance, layerMask).FirstOrDefault();
 		}
 
-		public static RaycastHit2D[] RaycastAll (Vector2 origin, Vector2 direction) { return RaycastAll(origin, direction, Mathf.Infinity, DefaultRaycastLayers); }
-		public static RaycastHit2D[] RaycastAll (Vector2 origin, Vector2 direction, float distance, int layerMask) {
-			return RayHits(origin, direction, distance, layerMask).ToArray();
+		public static RaycastHit2D[] RaycastAll (Vector2 origin, Vector2 direction) {
+			return RayHits(origin, direction, Mathf.Infinity, DefaultRaycastLayers).ToArray();
 		}
 
 		static IEnumerable<RaycastHit2D> RayHits (Vector2 origin, Vector2 direction, float distance, int layerMask) {
@@ -199,19 +185,17 @@ namespace UnityEngine
 			return Cast(origin, origin + direction.normalized * reach, layerMask);
 		}
 
-		public static Collider2D[] OverlapCircleAll (Vector2 point, float radius) { return OverlapCircleAll(point, radius, DefaultRaycastLayers); }
-		public static Collider2D[] OverlapCircleAll (Vector2 point, float radius, int layerMask) {
-			return Colliders().Where(c => InMask(c, layerMask) && CircleMeets(c.WorldPoints(), point, radius)).ToArray();
+		public static Collider2D[] OverlapCircleAll (Vector2 point, float radius) {
+			return Colliders().Where(c => InMask(c, DefaultRaycastLayers) && CircleMeets(c.WorldPoints(), point, radius)).ToArray();
 		}
 
 		static List<RaycastHit2D> Cast (Vector2 start, Vector2 end, int layerMask) {
 			List<RaycastHit2D> hits = new List<RaycastHit2D>();
-			float length = (end - start).magnitude;
 			foreach (Collider2D c in Colliders()) {
 				if (!InMask(c, layerMask)) continue;
 				float t;
 				if (SegmentEntry(c.WorldPoints(), start, end, out t)) {
-					hits.Add(new RaycastHit2D { collider = c, point = start + (end - start) * t, fraction = t, distance = t * length });
+					hits.Add(new RaycastHit2D { collider = c, point = start + (end - start) * t, fraction = t });
 				}
 			}
 			return hits.OrderBy(h => h.fraction).ToList();
