@@ -155,6 +155,17 @@ public class InteractTests
 		GameObject text = GameObject.Find("p_UI_FloatingText(Clone)");
 		Assert.Equal("A Console", text.GetComponent<tk2dTextMesh>().text);
 		Assert.Equal(console.transform.position, text.transform.position);
+
+		// A padlock linked to the door offers the door's actions and carries them out on the door.
+		System.Type linkedType = typeof(AbstractInteractable).Assembly.GetType("LinkedInteractable");
+		GameObject padlock = new GameObject("Padlock");
+		padlock.SetActive(false);
+		AbstractInteractable linked = (AbstractInteractable)padlock.AddComponent(linkedType);
+		linkedType.GetField("Linked").SetValue(linked, door.GetComponent<InteractableDoor>());
+		padlock.SetActive(true);
+		Assert.Equal(new[] { "Open", "Examine", "Unlock/Lock" }, linked.GetDirectInteractionNames(false));
+		linked.DirectInteraction("Unlock/Lock", null);
+		Assert.True(door.GetComponent<Door>().isLocked);
 	}
 
 	[Fact]
