@@ -28,6 +28,11 @@ public class ExampleTests
 		DemoScenes.Register();
 		Application.LoadLevel(0);
 		Assert.Equal("Title", Host.LoadedLevel);
+		tk2dSprite title = Find("TitleText").GetComponent<tk2dSprite>();
+		Play("wait 0.6");
+		Assert.Equal(Color.white, title.color);
+		Play("wait 2");
+		Assert.Equal(0.4f, title.color.r, 2);
 		Play("key return", "wait 0.1");
 		Assert.Equal("Level1Section1", Host.LoadedLevel);
 		Assert.Equal(-9.5f, Find("CharPanel1").transform.localPosition.x, 1);
