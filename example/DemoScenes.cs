@@ -117,13 +117,19 @@ public static class DemoScenes
 		title.litColor = Color.white;
 	}
 
-	static GameObject Bullet (string name, bool friendly) {
-		GameObject bullet = Host.Asset(name);
-		bullet.AddComponent<SpriteRenderer>();
-		bullet.AddComponent<Rigidbody2D>().gravityScale = 0f;
-		Box<BoxCollider2D>(bullet, new Vector2(0.3f, 0.1f), true);
-		bullet.AddComponent<BulletController>().IsFriendly = friendly;
-		return bullet;
+	/// <summary>A projectile prefab: a body without gravity, a small trigger box and its controller.</summary>
+	public static T Projectile<T> (string name) where T : Component {
+		GameObject shot = Host.Asset(name);
+		shot.AddComponent<SpriteRenderer>();
+		shot.AddComponent<Rigidbody2D>().gravityScale = 0f;
+		Box<BoxCollider2D>(shot, new Vector2(0.3f, 0.3f), true);
+		return shot.AddComponent<T>();
+	}
+
+	public static GameObject Bullet (string name, bool friendly) {
+		BulletController bullet = Projectile<BulletController>(name);
+		bullet.IsFriendly = friendly;
+		return bullet.gameObject;
 	}
 
 	static SquadMember Member (string name, float x, Avatar.SquadClasses squadClass, GameObject bullet) {

@@ -4,13 +4,10 @@ using Xunit;
 public class BossTests
 {
 	static GameObject Shot (string name, BossBulletController.BossBulletTypes type, GameObject plasmaField) {
-		GameObject shot = Host.Asset(name);
-		shot.AddComponent<Rigidbody2D>().gravityScale = 0f;
-		DemoScenes.Box<BoxCollider2D>(shot, new Vector2(0.3f, 0.3f), true);
-		BossBulletController bullet = shot.AddComponent<BossBulletController>();
+		BossBulletController bullet = DemoScenes.Projectile<BossBulletController>(name);
 		bullet.BossBulletType = type;
 		bullet.PlasmaField = plasmaField;
-		return shot;
+		return bullet.gameObject;
 	}
 
 

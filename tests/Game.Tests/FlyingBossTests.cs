@@ -4,11 +4,7 @@ using Xunit;
 public class FlyingBossTests
 {
 	static GameObject Shot (string name) {
-		GameObject shot = Host.Asset(name);
-		shot.AddComponent<Rigidbody2D>().gravityScale = 0f;
-		DemoScenes.Box<BoxCollider2D>(shot, new Vector2(0.3f, 0.3f), true);
-		shot.AddComponent<FlyingBossBulletController>();
-		return shot;
+		return DemoScenes.Projectile<FlyingBossBulletController>(name).gameObject;
 	}
 
 	static int Count (string name) {
@@ -30,7 +26,7 @@ public class FlyingBossTests
 			GameObject orb = SceneKit.Unit("Orb", Vector3.zero, GameTags.Tags.Enemy);
 			orb.transform.parent = Host.Asset("OrbPrefab").transform;
 			orb.AddComponent<Enemy>().EnemyClass = Avatar.EnemyClasses.FlyingOrb;
-			orb.AddComponent<GunController>().Bullet = Squad.Bullet(false);
+			orb.AddComponent<GunController>().Bullet = DemoScenes.Bullet("OrbBullet", false);
 			orb.AddComponent<FlyingOrb>();
 
 			boss = SceneKit.Unit("FlyingBoss", new Vector3(20f, 45f, 0f), GameTags.Tags.Enemy, GameTags.Tags.Boss).AddComponent<FlyingBossGunController>();

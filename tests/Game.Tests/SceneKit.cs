@@ -65,21 +65,13 @@ static class Squad
 		return door;
 	}
 
-	public static GameObject Bullet (bool friendly) {
-		GameObject bullet = Host.Asset(friendly ? "Bullet" : "HostileBullet");
-		bullet.AddComponent<Rigidbody2D>().gravityScale = 0f;
-		DemoScenes.Box<BoxCollider2D>(bullet, new Vector2(0.2f, 0.2f), true);
-		bullet.AddComponent<BulletController>().IsFriendly = friendly;
-		return bullet;
-	}
-
 	public static SquadMember Member (string name, Vector3 position, Avatar.SquadClasses squadClass) {
 		GameObject go = SceneKit.Unit(name, position, GameTags.Tags.SquadMember, GameTags.Tags.Selectable, GameTags.Tags.Pathfinding);
 		go.AddComponent<SpriteRenderer>();
 		SquadMember member = go.AddComponent<SquadMember>();
 		member.SquadMemberClass = squadClass;
 		go.AddComponent<PathfindingController>().UsedPathfindingList = PathfindingLists.Squad;
-		go.AddComponent<GunController>().Bullet = Bullet(true);
+		go.AddComponent<GunController>().Bullet = DemoScenes.Bullet("Bullet", true);
 		go.AddComponent<PlayerBehaviorController>();
 		return member;
 	}
@@ -89,7 +81,7 @@ static class Squad
 		go.AddComponent<SpriteRenderer>();
 		Enemy guard = go.AddComponent<Enemy>();
 		go.AddComponent<PathfindingController>().UsedPathfindingList = PathfindingLists.Enemy;
-		go.AddComponent<GunController>().Bullet = Bullet(false);
+		go.AddComponent<GunController>().Bullet = DemoScenes.Bullet("HostileBullet", false);
 		go.AddComponent<EnemyBehaviorController>();
 		return guard;
 	}
