@@ -81,7 +81,7 @@ namespace UnityEngine
 			if (hit && mouseDown[0]) Host.Message(hit.gameObject, "OnMouseDown");
 		}
 
-		static KeyCode Parse (string name) {
+		public static KeyCode KeyFromName (string name) {
 			switch (name) {
 				case "up": return KeyCode.UpArrow;
 				case "down": return KeyCode.DownArrow;
@@ -97,11 +97,9 @@ namespace UnityEngine
 			throw new ArgumentException("Input Key named: " + name + " is unknown");
 		}
 
-		public static KeyCode KeyFromName (string name) { return Parse(name); }
-
 		public static bool GetKey (KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown (KeyCode key) { return down.Contains(key); }
-		public static bool GetKeyDown (string name) { return down.Contains(Parse(name)); }
+		public static bool GetKeyDown (string name) { return down.Contains(KeyFromName(name)); }
 		public static bool GetMouseButton (int button) { return mouseHeld[button]; }
 		public static bool GetMouseButtonDown (int button) { return mouseDown[button]; }
 		public static bool GetMouseButtonUp (int button) { return mouseUp[button]; }
@@ -122,7 +120,7 @@ namespace UnityEngine
 
 		static bool Held (Dictionary<string, string> axis, string field) {
 			string name = Value(axis, field);
-			return name != "" && held.Contains(Parse(name));
+			return name != "" && held.Contains(KeyFromName(name));
 		}
 
 		static Dictionary<string, Dictionary<string, string>> Axes () {

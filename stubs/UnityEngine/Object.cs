@@ -112,7 +112,7 @@ namespace UnityEngine
 			bool wasActive = activeInHierarchy;
 			activeSelfValue = value;
 			if (wasActive && !activeInHierarchy) {
-				foreach (MonoBehaviour mb in GetComponentsInChildrenAll<MonoBehaviour>()) mb.StopAllCoroutines();
+				foreach (MonoBehaviour mb in GetComponentsInChildren<MonoBehaviour>(true)) mb.StopAllCoroutines();
 			} else if (!wasActive && activeInHierarchy && !isAsset) {
 				Host.AwakeHierarchy(this);
 			}
@@ -126,9 +126,8 @@ namespace UnityEngine
 					if (needed != null && GetComponent(needed) == null) AddComponent(needed);
 				}
 			}
-			Component c = (Component)Activator.CreateInstance(type, true);
+			Component c = AddComponentRaw(type);
 			Host.FillSerialized(c);
-			Attach(c);
 			if (!isAsset) Host.Added(c);
 			return c;
 		}
@@ -164,8 +163,6 @@ namespace UnityEngine
 			Collect(this, found, includeInactive);
 			return found.ToArray();
 		}
-
-		internal T[] GetComponentsInChildrenAll<T> () { return GetComponentsInChildren<T>(true); }
 
 		static void Collect<T> (GameObject go, List<T> found, bool includeInactive) {
 			if (!includeInactive && !go.activeInHierarchy) return;
