@@ -59,7 +59,7 @@ namespace UnityEngine
 		[SerializeField] float m_GravityScale = 1f;
 		public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
 		public float gravityScale { get { return m_GravityScale; } set { m_GravityScale = value; } }
-		public void AddForce (Vector2 force) { m_Velocity += force; }
+		public void AddForce (Vector2 force) { m_Velocity += force * Time.deltaTime; }
 	}
 
 	public struct RaycastHit2D

@@ -27,10 +27,14 @@ public class DebugToolsTests
 
 		Program.Execute("hold d 0.5");
 		Assert.True(player.transform.position.x > 5f);
-		Assert.True(car.rigidbody2D.velocity.x > 9f);
-		Program.Execute("hold left 1");
+		Assert.InRange(car.rigidbody2D.velocity.x, 4f, 6f);
+		Program.Execute("hold d 1");
+		Assert.InRange(car.rigidbody2D.velocity.x, 9.5f, 10.5f);
+		Program.Execute("hold left 0.2");
+		Assert.True(car.rigidbody2D.velocity.x > 0f);
+		Program.Execute("hold left 2");
 		Assert.True(player.transform.position.x < 0f);
-		Assert.True(car.rigidbody2D.velocity.x < -9f);
+		Assert.InRange(car.rigidbody2D.velocity.x, -10.5f, -9.5f);
 
 		Assert.Equal(new Vector2(3f, 2f), wall.renderer.material.mainTextureScale);
 	}
