@@ -18,6 +18,7 @@ public class BossAvatar : Enemy {
 			}
 			if (a.Health <= 0) {
 				a.Die ();
+				mc.GetComponent<Boss> ().OpenDoors ();
 			}
 		}
 	}

@@ -104,7 +104,14 @@ public class BossTests
 		tail.ApplyDamage(30, null);
 		Assert.Equal(220, core.Health);
 
-		boss.OpenDoors();
+		Assert.False(boss.DoorTop.GetComponent<Door>().isOpen);
+		BulletController shot = DemoScenes.Projectile<BulletController>("Sniper");
+		shot.BulletType = BulletController.BulletTypes.SniperRifle;
+		for (int i = 0; i < 11; i++) {
+			Object.Instantiate(shot.gameObject, head.transform.position, Quaternion.identity);
+			Host.Step();
+		}
+		Assert.True(core.Dead);
 		Assert.True(boss.DoorTop.GetComponent<Door>().isOpen && boss.DoorBottom.GetComponent<Door>().isOpen);
 	}
 }
