@@ -26,7 +26,7 @@ public class DoorTrigger : MonoBehaviour {
 		{
 			if(GameTags.GameObjectHasTags(coll.gameObject, GameTags.Tags.Pathfinding))
 			{
-				if(PathfindingListsUtil.EnabledForType(coll.gameObject.GetComponent<PathfindingController>(), WaypointController.GetComponent<WaypointController>().Waypoint))
+				if(PathfindingListsUtil.EnabledForType(coll.gameObject.GetComponent<PathfindingController>(), WaypointController.GetComponent<WaypointController>().Waypoint.Clone()))
 				{
 					isTriggered = true;
 					doorComponent.ToggleDoor(false, coll.gameObject);

@@ -333,7 +333,7 @@ public class PathfindingController : MonoBehaviour
 		dist[start] = 0;
 		for (var i = 0; i < 2; i++)
 		{
-			if (PathfindingListsUtil.EnabledForType(this, startLine[i]))
+			if (PathfindingListsUtil.EnabledForType(this, startLine[i].Clone()))
 			{
 				// Edge costs are squared distances, so the search prefers many short hops over one
 				// long one of equal total length.

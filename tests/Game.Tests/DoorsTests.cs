@@ -13,6 +13,7 @@ public class DoorsTests
 			floor = Squad.Floor(-6f, -2f, 2f, 6f, 10f);
 			automatic = Squad.Door("AutoDoor", floor[2]);
 			automatic.Automatic = true;
+			floor[2].GetComponent<WaypointController>().EnabledForEnemy = false;
 			neutral = Squad.Door("Door", floor[4]);
 			neutral.isOpen = true;
 			new GameObject("DoorUnlocker").AddComponent<DoorUnlocker>().Door = neutral;
@@ -56,6 +57,21 @@ public class DoorsTests
 		Assert.Equal(5.5f, medic.transform.position.x, 1);
 		Host.Step();
 		Assert.False(automatic.isOpen);
+
+		GameObject walker = SceneKit.Unit("Walker", new Vector3(3f, 0f, 0f), GameTags.Tags.Enemy, GameTags.Tags.Pathfinding);
+		PathfindingController walk = walker.AddComponent<PathfindingController>();
+		walk.UsedPathfindingList = PathfindingLists.Enemy;
+		Assert.True(walk.PathTo(new Vector3(-1f, 0f, 0f), WaypointManager.GetDefaultAdjacencyList()));
+		opened = false;
+		float furthest = 3f;
+		for (int i = 0; i < 120; i++) {
+			Host.Step();
+			opened |= automatic.isOpen;
+			furthest = Mathf.Max(furthest, walker.transform.position.x);
+		}
+		Assert.True(opened);
+		Assert.Equal(3f, furthest);
+		Assert.Equal(-1f, walker.transform.position.x, 1);
 
 		WaypointController neutralPoint = floor[4].GetComponent<WaypointController>();
 		Assert.True(neutral.isLocked);
