@@ -31,12 +31,8 @@ public class ActionManager : MonoBehaviour {
 			Debug.Log((GraphEnabled ? "DISPLAYING" : "DISABLING") + " ACTIONPOINT GRAPH");
 		}
 
-		// Turning the toggle off never hides the points again, since nothing here disables the
-		// renderers.
-		if(GraphEnabled) {
-			foreach (var actionPoint in ActionManager.ActionPoints) {
-				actionPoint.gameObject.renderer.enabled = true;
-			}
+		foreach (var actionPoint in ActionManager.ActionPoints) {
+			actionPoint.gameObject.renderer.enabled = GraphEnabled;
 		}
 	}
 

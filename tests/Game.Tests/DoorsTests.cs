@@ -36,6 +36,8 @@ public class DoorsTests
 		Assert.False(wait.renderer.enabled);
 		Program.Execute("key w");
 		Assert.True(wait.renderer.enabled);
+		Program.Execute("key w");
+		Assert.False(wait.renderer.enabled);
 
 		medic.GetComponent<PlayerBehaviorController>().PathTo(new Vector3(5.5f, 0f, 0f));
 		Host.Run(0.5f);
