@@ -210,6 +210,7 @@ public static class DemoScenes
 		guard.AddComponent<PathfindingController>().UsedPathfindingList = PathfindingLists.Enemy;
 		guard.AddComponent<GunController>().Bullet = Bullet("HostileBullet", false);
 		guard.AddComponent<EnemyBehaviorController>();
+		guard.AddComponent<Interactable>().type = Interactable.interactableTypes.Entity;
 
 		GameObject door = Tagged("Door", points[3].transform.position, GameTags.Tags.Interactable);
 		door.AddComponent<SpriteRenderer>();

@@ -104,7 +104,7 @@ public static class Program
 				Host.MouseDown(1);
 				Host.Run(0.6f);
 				Host.MouseUp(1);
-				Host.Step();
+				Host.Run(2f / 60f);
 				break;
 			case "scroll":
 				Host.Scroll(Number(words[1]));

@@ -18,6 +18,10 @@ public class ExampleTests
 
 	static GameObject Find (string name) { return GameObject.Find(name); }
 
+	static string MouseAt (Vector3 at) {
+		return string.Format(System.Globalization.CultureInfo.InvariantCulture, "mouse {0} {1}", at.x, at.y);
+	}
+
 	static bool Selected (string name) {
 		return Camera.main.GetComponent<MouseController>().GetSelectedObjects().Contains(Find(name));
 	}
@@ -90,7 +94,7 @@ public class ExampleTests
 		buttons = System.Array.FindAll(buttons, b => b != null);
 		Assert.Equal(new[] { "Move" }, System.Array.ConvertAll(buttons, b => b.text));
 		Vector3 at = buttons[0].transform.position;
-		Play(string.Format(System.Globalization.CultureInfo.InvariantCulture, "mouse {0} {1}", at.x, at.y), "wait 0.5");
+		Play(MouseAt(at), "wait 0.5");
 		Assert.Equal("MOVE", Find("p_UI_RadMenu(Clone)").GetComponent<UI_Rad_Mgr>().text.targetText);
 		Play("click", "wait 3");
 		Assert.Equal(0f, Find("Medic").transform.position.x, 1);
@@ -110,6 +114,14 @@ public class ExampleTests
 		Assert.Equal("Move", menu.text.text);
 		Play("send Button0 ButtonInteraction", "wait 2");
 		Assert.Equal(-4f, Find("Medic").transform.position.x, 1);
+
+		Enemy guard = Find("Guard").GetComponent<Enemy>();
+		Play(MouseAt(guard.transform.position), "rhold", "wait 1");
+		buttons = System.Array.FindAll(System.Array.ConvertAll(GameObject.FindGameObjectsWithTag(GameTags.GameTag), g => g.GetComponent<UI_Rad_ContextElem>()), b => b != null);
+		UI_Rad_ContextElem fire = System.Array.Find(buttons, b => b.text == "Fire");
+		Assert.NotNull(fire);
+		Play(MouseAt(fire.transform.position), "wait 0.3", "click", "wait 2");
+		Assert.True(guard.Health < 100);
 	}
 }
 
