@@ -1,13 +1,10 @@
 using UnityEngine;
 using Xunit;
+using static SceneKit;
 
 /// <summary>The jobs the demo level holds, played through the example's own commands.</summary>
 public class ExampleTests
 {
-	static void Play (params string[] commands) {
-		foreach (string command in commands) Program.Execute(command);
-	}
-
 	/// <summary>The example's start, then Return on "play" and a wait for the HUD.</summary>
 	static void StartLevel () {
 		Host.Reset();
@@ -17,10 +14,6 @@ public class ExampleTests
 	}
 
 	static GameObject Find (string name) { return GameObject.Find(name); }
-
-	static string MouseAt (Vector3 at) {
-		return string.Format(System.Globalization.CultureInfo.InvariantCulture, "mouse {0} {1}", at.x, at.y);
-	}
 
 	static bool Selected (string name) {
 		return Camera.main.GetComponent<MouseController>().GetSelectedObjects().Contains(Find(name));
@@ -117,8 +110,7 @@ public class ExampleTests
 
 		Enemy guard = Find("Guard").GetComponent<Enemy>();
 		Play(MouseAt(guard.transform.position), "rhold", "wait 1");
-		buttons = System.Array.FindAll(System.Array.ConvertAll(GameObject.FindGameObjectsWithTag(GameTags.GameTag), g => g.GetComponent<UI_Rad_ContextElem>()), b => b != null);
-		UI_Rad_ContextElem fire = System.Array.Find(buttons, b => b.text == "Fire");
+		UI_Rad_ContextElem fire = Button("Fire");
 		Assert.NotNull(fire);
 		Play(MouseAt(fire.transform.position), "wait 0.3", "click", "wait 2");
 		Assert.True(guard.Health < 100);
@@ -127,18 +119,6 @@ public class ExampleTests
 
 public class InteractTests
 {
-	static void Play (params string[] commands) {
-		foreach (string command in commands) Program.Execute(command);
-	}
-
-	static UI_Rad_ContextElem Button (string label) {
-		foreach (GameObject g in GameObject.FindGameObjectsWithTag(GameTags.GameTag)) {
-			UI_Rad_ContextElem elem = g.GetComponent<UI_Rad_ContextElem>();
-			if (elem != null && elem.text == label) return elem;
-		}
-		return null;
-	}
-
 	[Fact]
 	public void J05_Interact () {
 		Host.Reset();
@@ -168,7 +148,7 @@ public class InteractTests
 
 		Play("mouse -2 0", "rhold", "wait 1");
 		Vector3 at = Button("Examine").transform.position;
-		Play(string.Format(System.Globalization.CultureInfo.InvariantCulture, "mouse {0} {1}", at.x, at.y), "wait 0.5", "click", "wait 3");
+		Play(MouseAt(at), "wait 0.5", "click", "wait 3");
 		GameObject text = GameObject.Find("p_UI_FloatingText(Clone)");
 		Assert.Equal("A Console", text.GetComponent<tk2dTextMesh>().text);
 		Assert.Equal(console.transform.position, text.transform.position);

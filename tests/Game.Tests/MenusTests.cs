@@ -1,12 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static SceneKit;
 
 public class MenusTests
 {
-	static void Play (params string[] commands) {
-		foreach (string command in commands) Program.Execute(command);
-	}
-
 	static T Button<T> (string name, float x, float y) where T : Component {
 		GameObject button = DemoScenes.Box<BoxCollider2D>(new GameObject(name), Vector2.one, true).gameObject;
 		button.transform.position = new Vector3(x, y, 0f);

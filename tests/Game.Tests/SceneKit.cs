@@ -9,6 +9,25 @@ using UnityEngine;
 /// </summary>
 static class SceneKit
 {
+	/// <summary>Runs the example's commands in turn.</summary>
+	public static void Play (params string[] commands) {
+		foreach (string command in commands) Program.Execute(command);
+	}
+
+	/// <summary>The example's command that puts the mouse over a world position.</summary>
+	public static string MouseAt (Vector3 at) {
+		return string.Format(System.Globalization.CultureInfo.InvariantCulture, "mouse {0} {1}", at.x, at.y);
+	}
+
+	/// <summary>The open radial menu's button with this label, or null.</summary>
+	public static UI_Rad_ContextElem Button (string label) {
+		foreach (GameObject g in GameObject.FindGameObjectsWithTag(GameTags.GameTag)) {
+			UI_Rad_ContextElem elem = g.GetComponent<UI_Rad_ContextElem>();
+			if (elem != null && elem.text == label) return elem;
+		}
+		return null;
+	}
+
 	public static void Load (string name, Action build) {
 		Host.Reset();
 		Host.AddScene(name, build);
