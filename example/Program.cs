@@ -104,7 +104,9 @@ public static class Program
 				Host.MouseDown(1);
 				Host.Run(0.6f);
 				Host.MouseUp(1);
-				Host.Run(2f / 60f);
+				Host.Step();
+				// The menu opens on the release; its buttons take their labels a frame later.
+				Host.Step();
 				break;
 			case "scroll":
 				Host.Scroll(Number(words[1]));
