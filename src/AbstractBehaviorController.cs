@@ -116,7 +116,7 @@ public class AbstractBehaviorController : MonoBehaviour {
 			}
 			else if(targetLocation == Vector2.zero || 
 			        isVisible ||
-			        Math.Abs(targetLocation.x - currentTarget.transform.position.x) <= RepathRadius) {
+			        Math.Abs(targetLocation.x - currentTarget.transform.position.x) > RepathRadius) {
 				// A new path is only set once the current one finishes, so a moving target is
 				// followed in steps.
 				if(!pathfinding.CurrentlyPathing) {

@@ -30,9 +30,17 @@ public abstract class AbstractWaypoint
 	}
 
 	/// <summary>
-	/// Creates a copy of an AbstractWaypoint.
+	/// Creates a copy of an AbstractWaypoint; one with a controller takes the controller's values again.
 	/// </summary>
-	protected AbstractWaypoint(AbstractWaypoint original) : this(original.Controller) {}
+	protected AbstractWaypoint(AbstractWaypoint original) : this(original.position, original.EnabledForSquad, original.EnabledForEnemy)
+	{
+		if (original.Controller != null)
+		{
+			Controller = original.Controller;
+			EnabledForSquad = controller.EnabledForSquad;
+			EnabledForEnemy = controller.EnabledForEnemy;
+		}
+	}
 
 	/// <summary>
 	/// Creates an AbstractWaypoint with a position, enabled status for squad and enabled status for enemies.

@@ -29,6 +29,7 @@ public class PathfindingController : MonoBehaviour
 	public bool CurrentlyPathing;
 
 	private MoveBehavior Option = MoveBehavior.Idle;
+	private MoveBehavior resumeOption = MoveBehavior.PathToPoint;
 	private Path currentPath;
 	private float idleTime;
 
@@ -58,7 +59,7 @@ public class PathfindingController : MonoBehaviour
 				// exactly on zero stays idle until the next call sets a time.
 				if (idleTime < 0)
 				{
-					Option = MoveBehavior.PathToPoint;
+					Option = resumeOption;
 					idleTime = 0;
 					PathfindingEnabled = true;
 				}
@@ -167,7 +168,10 @@ public class PathfindingController : MonoBehaviour
 
 	public void IdleForTime(float timeInSeconds)
 	{
-		// Blocks new PathTo or PatrolTo calls until Update's countdown turns pathfinding back on.
+		// Blocks new PathTo or PatrolTo calls until Update's countdown turns pathfinding back on;
+		// a patrol is then resumed as a patrol.
+		if (Option != MoveBehavior.Idle)
+			resumeOption = Option;
 		PathfindingEnabled = false;
 		this.Option = MoveBehavior.Idle;
 		idleTime = timeInSeconds;

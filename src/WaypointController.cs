@@ -9,7 +9,7 @@ public class WaypointController : MonoBehaviour
 	public bool					EnabledForEnemy;
 
 	/// <summary>
-	/// Built in Awake, so it is null until Awake has run.
+	/// Built in Awake, or on first use when another object's Awake asks first.
 	/// </summary>
 	private AbstractWaypoint waypoint;
 	public bool ConsiderForLinepoints = true;
@@ -19,7 +19,12 @@ public class WaypointController : MonoBehaviour
 	/// </summary>
 	public AbstractWaypoint Waypoint
 	{
-		get { return waypoint; }
+		get
+		{
+			if (waypoint == null)
+				Awake();
+			return waypoint;
+		}
 	}
 
 	/// <summary>
@@ -27,7 +32,8 @@ public class WaypointController : MonoBehaviour
 	/// </summary>
 	protected void Awake()
 	{
-		waypoint = WaypointFactory.MakeWaypoint(this);
+		if (waypoint == null)
+			waypoint = WaypointFactory.MakeWaypoint(this);
 	}
 	
 	public void OnDrawGizmos()

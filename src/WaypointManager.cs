@@ -55,8 +55,7 @@ public class WaypointManager : MonoBehaviour
 			foreach (GameObject theGameObject in Waypoints)
 			{
 				var adjacent = theGameObject.GetComponent<WaypointController>().AdjacentWaypoints;
-				// Every waypoint's Awake must run before this line, or null Waypoint values go
-				// into the graph.
+				// Waypoint builds the waypoint here when its controller has not woken yet.
 				AdjacencyList.Add(theGameObject.GetComponent<WaypointController>().Waypoint, adjacent.Select(otherWaypoint => otherWaypoint.GetComponent<WaypointController>().Waypoint).ToList());
                 theGameObject.renderer.enabled = false;
             }

@@ -49,5 +49,37 @@ public class PathingTests
 		medic.GetComponent<PlayerBehaviorController>().PathTo(new Vector3(10f, 0f, 0f));
 		Host.Run(1f);
 		Assert.Equal(1f, medic.transform.position.x, 2);
+
+		// A patrol paused by a timed idle patrols on afterwards.
+		PathfindingController patrol = medic.GetComponent<PathfindingController>();
+		patrol.PatrolTo(new Vector3(3f, 0f, 0f), WaypointManager.GetDefaultAdjacencyList());
+		Host.Run(0.2f);
+		medic.GetComponent<PlayerBehaviorController>().Idle(0.3f);
+		float lowest = 3f;
+		for (int i = 0; i < 120; i++) {
+			Host.Step();
+			if (medic.transform.position.x > 2.9f) lowest = 3f;
+			lowest = Mathf.Min(lowest, medic.transform.position.x);
+		}
+		Assert.True(lowest < 2f);
+	}
+
+	[Fact]
+	public void J04_ChaseFollowsAMovingTarget () {
+		SquadMember medic = null;
+		Enemy guard = null;
+		SceneKit.Load("Chase", () => {
+			Squad.Floor(0f, 10f, 20f, 30f);
+			medic = Squad.Member("Medic", new Vector3(0f, 0f, 0f), Avatar.SquadClasses.Medic);
+			guard = Squad.Guard("Guard", new Vector3(10f, 0f, 0f));
+			guard.GetComponent<EnemyBehaviorController>().AggroRadius = 0;
+		});
+		Host.Step();
+		medic.GetComponent<PlayerBehaviorController>().ShootWithPathing(guard.gameObject);
+		Host.Run(0.5f);
+		guard.transform.position = new Vector3(25f, 0f, 0f);
+		Host.Run(6f);
+		Assert.InRange(medic.transform.position.x, 21.9f, 25f);
+		Assert.True(medic.GetComponent<GunController>().IsShooting);
 	}
 }

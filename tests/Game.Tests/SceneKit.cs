@@ -57,8 +57,9 @@ static class SceneKit
 
 static class Squad
 {
-	/// <summary>Waypoints in a row at y 0, each linked to its neighbours, then the WaypointManager that reads them.</summary>
+	/// <summary>The WaypointManager, then waypoints in a row at y 0, each linked to its neighbours.</summary>
 	public static GameObject[] Floor (params float[] xs) {
+		new GameObject("WaypointManager").AddComponent<WaypointManager>();
 		GameObject[] points = new GameObject[xs.Length];
 		for (int i = 0; i < xs.Length; i++) {
 			points[i] = DemoScenes.Tagged("Waypoint" + i, new Vector3(xs[i], 0f, 0f), GameTags.Tags.Waypoint);
@@ -70,7 +71,6 @@ static class Squad
 			if (i > 0) points[i].GetComponent<WaypointController>().AdjacentWaypoints.Add(points[i - 1]);
 			if (i < xs.Length - 1) points[i].GetComponent<WaypointController>().AdjacentWaypoints.Add(points[i + 1]);
 		}
-		new GameObject("WaypointManager").AddComponent<WaypointManager>();
 		return points;
 	}
 
