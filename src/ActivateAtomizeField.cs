@@ -21,9 +21,10 @@ public class ActivateAtomizeField : Trap  {
 	{
 		if (IsTrapInteractable(coll) && !TrapTriggered)
 		{
+			// Stay comes once per unit inside, so each call hits only the unit it reports.
 			for(int i = 0; i < collList.Count; i++)
 			{
-				if (IsValidTarget(collList[i]))
+				if (collList[i] == coll && IsValidTarget(collList[i]))
 				{
 					collList[i].gameObject.GetComponent<Avatar>().TrapInteract(TrapType, gameObject);
 				}

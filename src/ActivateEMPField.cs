@@ -44,7 +44,10 @@ public class ActivateEMPField : Trap  {
 	void OnTriggerExit2D(Collider2D coll)
 	{
 		// Leaving the field re-enables the unit before it is dropped from the list.
-		coll.gameObject.GetComponent<Avatar>().Disabled = false;
+		if (IsTrapInteractable(coll))
+		{
+			coll.gameObject.GetComponent<Avatar>().Disabled = false;
+		}
 		collList.Remove(coll);
 	}
 

@@ -67,6 +67,7 @@ public class ActivateSpikeTrap : Trap
 
             for (int i = 0; i < deadStuff.Count; i++)
                 collList.Remove(deadStuff[i]);
+            deadStuff.Clear();
 			}
         }
     }

@@ -52,9 +52,8 @@ public class BulletController : MonoBehaviour
 					col.gameObject.GetComponent<Avatar>().ApplyEffect(Avatar.Effects.Stun);
 					Destroy (this.gameObject);
 				} else if(BulletType == BulletTypes.EMP){
-					// EMP needs an Enemy component on the hit object, then also deals
-					// SniperRifleDamage.
-					col.gameObject.GetComponent<Enemy>().ApplyEffect(Avatar.Effects.EMP);
+					// EMP works on any Avatar, then also deals SniperRifleDamage.
+					col.gameObject.GetComponent<Avatar>().ApplyEffect(Avatar.Effects.EMP);
 					col.gameObject.GetComponent<Avatar>().ApplyDamage(SniperRifleDamage, this.gameObject);
 					Destroy (this.gameObject);
 				}
@@ -75,9 +74,7 @@ public class BulletController : MonoBehaviour
 					col.gameObject.GetComponent<Avatar>().ApplyEffect(Avatar.Effects.Stun);
 					Destroy (this.gameObject);
 				} else if(BulletType == BulletTypes.EMP){
-					// This calls Enemy.ApplyEffect on a squad member, so the hit object must carry
-					// an Enemy component.
-					col.gameObject.GetComponent<Enemy>().ApplyEffect(Avatar.Effects.EMP);
+					col.gameObject.GetComponent<Avatar>().ApplyEffect(Avatar.Effects.EMP);
 					col.gameObject.GetComponent<Avatar>().ApplyDamage(SniperRifleDamage, this.gameObject);
 					Destroy (this.gameObject);
 				}

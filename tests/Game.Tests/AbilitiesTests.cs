@@ -60,5 +60,14 @@ public class AbilitiesTests
 		Assert.Equal(60, soldier.Energy);
 		Assert.Equal(60, medic.Energy);
 		Assert.Equal(60, scout.Energy);
+
+		// A hostile EMP shot disables the squad member it hits and deals a sniper round's damage.
+		BulletController emp = DemoScenes.Projectile<BulletController>("HostileEMP");
+		emp.IsFriendly = false;
+		emp.BulletType = BulletController.BulletTypes.EMP;
+		Object.Instantiate(emp.gameObject, sniper.transform.position, Quaternion.identity);
+		Host.Step();
+		Assert.True(sniper.Disabled);
+		Assert.Equal(30, sniper.Health);
 	}
 }
