@@ -33,6 +33,7 @@ public class Door : MonoBehaviour {
 				}
 			}
 		}else{
+			neutral = !GameTags.GameObjectHasTags(gameObject,GameTags.Tags.SquadMember,GameTags.Tags.Enemy);
 			// Pre-inverting isLocked makes ToggleLocked flip it back, so an automatic door starts
 			// with its inspector lock state and matching access.
 			isLocked = !isLocked;
@@ -49,10 +50,11 @@ public class Door : MonoBehaviour {
 			doorTrigger.ToggleAccess(true,true);
 		}	else {
 			if(!neutral) {
-				if(GameTags.GameObjectHasTags(gameObject,GameTags.Tags.SquadMember)) {
-					doorTrigger.ToggleAccess(false,true);
-				}else{
+				// Like ToggleLocked, the Enemy tag decides the side that keeps access.
+				if(GameTags.GameObjectHasTags(gameObject,GameTags.Tags.Enemy)) {
 					doorTrigger.ToggleAccess(true,false);
+				}else{
+					doorTrigger.ToggleAccess(false,true);
 				}
 			} else {
 				doorTrigger.ToggleAccess(false,false);

@@ -18,6 +18,7 @@ public class DoorsTests
 			neutral.isOpen = true;
 			new GameObject("DoorUnlocker").AddComponent<DoorUnlocker>().Door = neutral;
 			side = Squad.Door("SideDoor", floor[0]);
+			side.isOpen = true;
 			side.tag = GameTags.GameTag;
 			side.gameObject.AddComponent<GameTags>().AssignedTags.AddRange(new[] { GameTags.Tags.SquadMember, GameTags.Tags.Enemy });
 			wait = DemoScenes.Tagged("WaitPoint", new Vector3(-4f, 0f, 0f), GameTags.Tags.ActionPoint);
@@ -83,6 +84,10 @@ public class DoorsTests
 
 		WaypointController sidePoint = floor[0].GetComponent<WaypointController>();
 		side.ToggleLocked();
+		Assert.True(sidePoint.EnabledForEnemy);
+		Assert.False(sidePoint.EnabledForSquad);
+		side.ToggleDoor(true, medic.gameObject);
+		Assert.False(side.isOpen);
 		Assert.True(sidePoint.EnabledForEnemy);
 		Assert.False(sidePoint.EnabledForSquad);
 		side.ToggleDoor(true, medic.gameObject);
