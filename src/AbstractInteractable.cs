@@ -95,16 +95,19 @@ public abstract class AbstractInteractable : MonoBehaviour {
     public IEnumerator WaitToInteract(AbstractBehaviorController controller, Interaction waitInteraction, GameObject target, Vector2 goal)
     {
         // Distances are compared in squared form, so Range 2 means stopping within a squared
-        // distance of 4. The loop also ends when currentInteraction changes, and InvokeInteraction
-        // then runs with whatever is current at that point.
+        // distance of 4. The loop also ends when currentInteraction changes, and then the newer
+        // interaction is left to run alone.
         while(this.currentInteraction == waitInteraction && (goal.x - this.transform.position.x) * (goal.x - this.transform.position.x) +
             (goal.y  - this.transform.position.y) * (goal.y  - this.transform.position.y)  > waitInteraction.Range  * waitInteraction.Range)
         {
             // The distance is checked every quarter second rather than every frame.
             yield return new WaitForSeconds(.25f);
         }
-        controller.StopPathing();
-        InvokeInteraction(target);
+        if (this.currentInteraction == waitInteraction)
+        {
+            controller.StopPathing();
+            InvokeInteraction(target);
+        }
     }
 
     /// <summary>
@@ -361,15 +364,15 @@ public abstract class AbstractInteractable : MonoBehaviour {
     public List<Interaction> GetAllInteractions(bool playerDirect)
     {
         List <Interaction> ins;
-        // Unlike GetDirectInteractions, this leaves out direct interactions whenever playerDirect
-        // is true, whatever playerInteractable is.
-        if (playerDirect)
+        // Like GetDirectInteractions, direct interactions are left out only for a player request
+        // on an object that doesn't allow it; the handler's list is copied before it is extended.
+        if (playerDirect && !playerInteractable)
         {
             ins = new List<Interaction>();
         }
         else
         {
-            ins = interactions.GetDirectInteractions();
+            ins = new List<Interaction>(interactions.GetDirectInteractions());
         }
         ins.AddRange(interactions.GetIndirectInteractions());
         return ins;
@@ -385,13 +388,13 @@ public abstract class AbstractInteractable : MonoBehaviour {
     public List<Interaction> getInteractions(List<AbstractInteractable> interactables, bool playerDirect)
     {
         List<Interaction> ins;
-        if (playerDirect)
+        if (playerDirect && !playerInteractable)
         {
             ins = new List<Interaction>();
         }
         else
         {
-            ins = interactions.GetDirectInteractions();
+            ins = new List<Interaction>(interactions.GetDirectInteractions());
         }
         ins.AddRange(interactions.GetIndirectInteractions(interactables));
         return ins;

@@ -172,13 +172,12 @@ public class InteractableManager {
                     {
                         return false;
                     }
-                    // Neither direct path returns true, so the caller gets false even when the
-                    // interaction was started. With nothing selected the source is null and the
-                    // player acts directly.
+                    // With nothing selected the source is null and the player acts directly.
                     target.GetComponent<AbstractInteractable>().DirectInteraction(str, source == null ? null : source.GetComponent<AbstractInteractable>());
                 } else {
                     target.GetComponent<AbstractInteractable>().DirectInteraction(str, source.GetComponent<AbstractInteractable>());
                 }
+                return true;
             }
             
         } else if (IsInteractable(source) && !isDirectInteraction) {

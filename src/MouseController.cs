@@ -281,6 +281,7 @@ public class MouseController : MonoBehaviour
 					}
 				}
 			} else if(triggerRadialMenu) {
+				triggerRadialMenu = false;
 				UpdateRadialMenu(hitObject);
 			}
 		}

@@ -152,6 +152,9 @@ public class InteractTests
 		GameObject text = GameObject.Find("p_UI_FloatingText(Clone)");
 		Assert.Equal("A Console", text.GetComponent<tk2dTextMesh>().text);
 		Assert.Equal(console.transform.position, text.transform.position);
+		// With nothing selected, holding the right button over empty ground opens no menu for the console.
+		Play("mouse 0 4", "click", "mouse -6 3", "rhold", "wait 0.5");
+		Assert.Null(GameObject.Find("p_UI_RadMenu(Clone)"));
 
 		// A padlock linked to the door offers the door's actions and carries them out on the door.
 		System.Type linkedType = typeof(AbstractInteractable).Assembly.GetType("LinkedInteractable");
