@@ -44,7 +44,8 @@ public class RotateCamera : MonoBehaviour
 		if(!ReverseDirection)
 		{
 			// After Start, RotateAngle and startAngle hold the two absolute end angles of the
-			// sweep, not the offset.
+			// sweep, not the offset; unreversed, the sweep runs RotateAngle below the start.
+			quat.eulerAngles = new Vector3(0,0,startAngle-RotateAngle);
 			RotateAngle = startAngle;
 			startAngle = quat.eulerAngles.z;
 		}

@@ -5,9 +5,9 @@ public class CamerasTests
 {
 	[Fact]
 	public void J13_CamerasAndSentries () {
-		RotateCamera sweep = null;
+		RotateCamera sweep = null, unreversed = null;
 		SquadMember scout = null;
-		Enemy guard = null, intruder = null;
+		Enemy guard = null, intruder = null, second = null;
 		GunController turret = null;
 		SceneKit.Load("Cameras", () => {
 			GameObject cam = new GameObject("SecurityCamera");
@@ -16,6 +16,12 @@ public class CamerasTests
 			cam.AddComponent<PolygonCollider2D>().isTrigger = true;
 			sweep = cam.AddComponent<RotateCamera>();
 			sweep.ReverseDirection = true;
+			GameObject other = new GameObject("UnreversedCamera");
+			other.AddComponent<MeshFilter>();
+			other.AddComponent<MeshRenderer>();
+			other.AddComponent<PolygonCollider2D>().isTrigger = true;
+			other.transform.position = new Vector3(0f, 40f, 0f);
+			unreversed = other.AddComponent<RotateCamera>();
 			SecurityCamera security = cam.AddComponent<SecurityCamera>();
 			security.Camera = sweep;
 			guard = Squad.Guard("Guard", new Vector3(10f, 2f, 0f));
@@ -30,10 +36,12 @@ public class CamerasTests
 			range.transform.position = new Vector3(-20f, 0f, 0f);
 			range.AddComponent<SentryTargeting>().Turret = turret.gameObject;
 			intruder = SceneKit.Unit("Intruder", new Vector3(-30f, 0f, 0f), GameTags.Tags.Enemy).AddComponent<Enemy>();
+			second = SceneKit.Unit("SecondIntruder", new Vector3(-40f, 0f, 0f), GameTags.Tags.Enemy).AddComponent<Enemy>();
 		});
 		Host.Run(1f);
 		float angle = sweep.transform.localEulerAngles.z;
 		Assert.InRange(angle, 15f, 25f);
+
 		Assert.False(guard.GetComponent<GunController>().IsShooting);
 
 		scout.transform.position = new Vector3(8f, 2f, 0f);
@@ -47,5 +55,24 @@ public class CamerasTests
 		intruder.transform.position = new Vector3(-18f, 0f, 0f);
 		Host.Run(0.1f);
 		Assert.True(turret.IsShooting);
+		// The enemy shot at walks out; the turret turns to the one still inside.
+		second.transform.position = new Vector3(-22f, 0f, 0f);
+		Host.Run(0.1f);
+		intruder.transform.position = new Vector3(-10f, 0f, 0f);
+		Host.Run(2f);
+		Assert.True(second.Health < 100);
+		intruder.transform.position = new Vector3(-18f, 0f, 0f);
+		Host.Run(0.1f);
+		int before = intruder.Health;
+		second.ApplyDamage(1000, null);
+		Host.Run(2.5f);
+		Assert.True(intruder.Health < before);
+
+		// Unreversed, the same 45 degree sweep runs below the start angle and turns back at 315.
+		for (int i = 0; i < 240; i++) {
+			Host.Step();
+			float z = unreversed.transform.localEulerAngles.z;
+			Assert.True(z < 1f || z > 314f, "unreversed camera at " + z);
+		}
 	}
 }
