@@ -44,6 +44,8 @@ public class Sidebar : MonoBehaviour {
 	}
 
 	public IEnumerator PopOut () {
+		// A pop-in slide still running is stopped, so only one slide pulls the panel.
+		StopAllCoroutines();
 		StartCoroutine(transitionMenu(position));
 		yield return 0;
 	}

@@ -67,6 +67,8 @@ public class MenusTests
 		Assert.Equal(-3f, panel.transform.localPosition.x, 1);
 		Play("send Sidebar TogglePop", "wait 2");
 		Assert.Equal(0f, panel.transform.localPosition.x, 1);
+		Play("send Sidebar TogglePop", "wait 0.1", "send Sidebar TogglePop", "wait 2");
+		Assert.Equal(0f, panel.transform.localPosition.x, 1);
 
 		Play("mouse 4 0", "click");
 		Assert.True(Host.QuitRequested);
