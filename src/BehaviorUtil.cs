@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Linq;
 
 public class BehaviorUtil : MonoBehaviour {
 
@@ -21,10 +22,10 @@ public class BehaviorUtil : MonoBehaviour {
 					}
 						
 				} else {
-					var wall = Physics2D.Linecast (target, listAllListeners[i].transform.position);
-					// Throws if the linecast hits nothing; it also starts inside whatever collider
-					// sits at target.
-					if (listAllListeners [i].GetComponent<EnemyBehaviorController> () != null && wall.collider.gameObject == listAllListeners [i]) {
+					// Colliders that hold target, such as the spotted unit's own, are passed over; a line
+					// that hits nothing alerts no one.
+					var wall = Physics2D.LinecastAll (target, listAllListeners[i].transform.position).FirstOrDefault (hit => !hit.collider.OverlapPoint (target));
+					if (listAllListeners [i].GetComponent<EnemyBehaviorController> () != null && wall.collider != null && wall.collider.gameObject == listAllListeners [i]) {
 						Debug.Log (listAllListeners [i].name);
 						listAllListeners [i].GetComponent<EnemyBehaviorController> ().Aggro ();
 					}

@@ -22,11 +22,15 @@ public class EnemyBehaviorController : AbstractBehaviorController {
 		Deaggro ();
 	}	
 	/// <summary>
-	/// Sets aggroed without counting, so a later Deaggro can lower aggroCount below its true value.
+	/// An alert with no target: counted like Aggro(target), and the enemy then engages the first
+	/// squad member it sees.
 	/// </summary>
 	public void Aggro()
     {
-
+		if(!aggroed) {
+			aggroCount++;
+			UI_AlertColor.ChangeColor(Color.red);
+		}
         aggroed = true;
 
 	}
@@ -80,8 +84,8 @@ public class EnemyBehaviorController : AbstractBehaviorController {
 				bool isAlive = avatarScript == null ? false : avatarScript.Health > 0;
 							
 				if(isAlive) {
-					// Switches only to a target closer than the current one.
-					if(!aggroed || (currentTarget != null && (oldTargetPos - selfPos).sqrMagnitude > (newTargetPos - selfPos).sqrMagnitude)) {
+					// Switches only to a target closer than the current one, or takes one when it has none.
+					if(!aggroed || (currentTarget == null || (oldTargetPos - selfPos).sqrMagnitude > (newTargetPos - selfPos).sqrMagnitude)) {
 						// clingy, don't de-aggro until new target is dead
 						RaycastHit2D isTargetVisible = Physics2D.Linecast((Vector2)transform.position, 
 						                                                  (Vector2)newTarget.transform.position, 

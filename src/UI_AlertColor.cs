@@ -11,6 +11,7 @@ public class UI_AlertColor : MonoBehaviour
     static Color32 currentColor;
 	static Color32 newColor;
 	static float t;
+	static float lastStep;
     float transitionRate = 1f;
 	static bool switchColor = false;
 
@@ -27,12 +28,18 @@ public class UI_AlertColor : MonoBehaviour
     {
         if (switchColor)
         {
-            // t goes from 0 to 1 at transitionRate per second; it is shared, so several instances
-            // all advance it in the same frame.
-            sprite.color = Color32.Lerp(currentColor, newColor, t += transitionRate * Time.deltaTime);
+            // t goes from 0 to 1 at transitionRate per second; it is shared, so only the first
+            // instance to update in a frame advances it.
+            if (lastStep != Time.time)
+            {
+                lastStep = Time.time;
+                t += transitionRate * Time.deltaTime;
+            }
+            sprite.color = Color32.Lerp(currentColor, newColor, t);
             // transitionRate changes the rate of change for transaction. if it's 1, it deafults the change in 1 second. smaller numbers are slower, larger numbers are faster
 
-            if (t >= 1)
+            // The switch ends a frame after t reaches 1, once every instance has drawn newColor.
+            if (t >= 1 + transitionRate * Time.deltaTime)
             {
                 currentColor = newColor;
                 switchColor = false;

@@ -189,5 +189,13 @@ public class InteractTests
 		Play("mouse -6 0", "rclick", "wait 4");
 		Assert.Equal(guardX, guard.transform.position.x, 1);
 		Assert.False(gun.IsShooting);
+
+		// Alerted by radius with no one in reach, the guard still takes on the medic when it comes near.
+		medic.Invisible = false;
+		BehaviorUtil.Alert(guard.transform.position, 5f, false, GameTags.Tags.SquadMember, GameTags.Tags.Enemy);
+		Play("wait 0.5");
+		Assert.False(gun.IsShooting);
+		Play("mouse 2 0", "rclick", "wait 3");
+		Assert.True(gun.IsShooting);
 	}
 }

@@ -25,6 +25,8 @@ public class HudTests
 		pulse.gameObject.AddComponent<tk2dSprite>();
 		AlternateValue blink = Hud<AlternateValue>("Blink", Vector3.zero);
 		blink.text = blink.gameObject.AddComponent<tk2dTextMesh>();
+		UI_AlertColor secondAlert = Hud<UI_AlertColor>("SecondAlertLight", Vector3.zero);
+		secondAlert.sprite = secondAlert.gameObject.AddComponent<tk2dSprite>();
 		Host.Step();
 		Assert.True(elem.transform.localPosition.y > 8.5f);
 
@@ -49,6 +51,15 @@ public class HudTests
 
 		ui.ChangeAlertLevel(3);
 		Assert.Equal(new Color(1f, 68f / 255f, 68f / 255f, 1f), ui.alertLight.color);
+		// Two alert lights fade together over one second and both end on the new colour.
+		Color blue = new Color(0f, 0f, 1f, 1f);
+		UI_AlertColor.ChangeColor(blue);
+		Host.Run(0.5f);
+		Assert.InRange(ui.alertLight.color.r, 0.4f, 0.6f);
+		Assert.InRange(secondAlert.sprite.color.r, 0.4f, 0.6f);
+		Host.Run(1f);
+		Assert.Equal(blue, ui.alertLight.color);
+		Assert.Equal(blue, secondAlert.sprite.color);
 
 		ui.CharacterSelect(2);
 		MouseController mouse = Camera.main.GetComponent<MouseController>();
