@@ -29,6 +29,8 @@ public class VisionManager : MonoBehaviour {
 	public void Reload()
 	{
 		interrupted = true;
+		// A Run loop waiting out its quarter second would miss the flag, so it is stopped here.
+		StopAllCoroutines();
 		
 		GameObject [] objects = GameTags.GetGameObjectsWithTagsToArray(GameTags.Tags.Vision);
 		

@@ -28,10 +28,10 @@ public class VisionPointer : MonoBehaviour {
 	{
 		if(CurrentArea == null)
 		{
-			// Keeps the pointers visible while no room has been found for this object.
-			manager.UpdateEnemyPosition(this);
-			
-			SetActive(true);
+			// Keeps the pointers visible while no room has been found for this object; a room
+			// that is found shows or hides them itself.
+			if(!manager.UpdateEnemyPosition(this))
+				SetActive(true);
 		}
 		else
 		{

@@ -108,10 +108,10 @@ public class VisionTrigger : MonoBehaviour {
 	/// </summary>
 	public void Commit()
 	{
-		//squadmember enters?
+		//squadmember enters? A room whose fog is locked keeps its enemies as they are.
 		if(squadMembers > 0)
 		{
-			if(!Active)
+			if(!Active && !lockedState)
 			{
 				Activate();
 				
@@ -122,7 +122,7 @@ public class VisionTrigger : MonoBehaviour {
 		} 
 		else //nothing else is in here
 		{
-			if(Active)
+			if(Active && !lockedState)
 			{
 				Deactivate();
 				

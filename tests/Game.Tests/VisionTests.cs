@@ -13,7 +13,7 @@ public class VisionTests
 	public void J18_Vision () {
 		VisionTrigger left = null, right = null;
 		SquadMember medic = null;
-		GameObject pointer = null;
+		GameObject pointer = null, outsider = null;
 		SceneKit.Load("Vision", () => {
 			GameObject cam = new GameObject("Main Camera");
 			cam.tag = "MainCamera";
@@ -26,6 +26,10 @@ public class VisionTests
 			pointer = new GameObject("GuardSprite");
 			pointer.transform.parent = guard.transform;
 			guard.gameObject.AddComponent<VisionPointer>().Pointer = new[] { pointer };
+			GameObject walker = SceneKit.Unit("Outsider", new Vector3(30f, 0f, 0f), GameTags.Tags.Enemy);
+			outsider = new GameObject("OutsiderSprite");
+			outsider.transform.parent = walker.transform;
+			walker.AddComponent<VisionPointer>().Pointer = new[] { outsider };
 		});
 		Host.Run(0.5f);
 		Assert.True(left.Active && left.ExploredRoom);
@@ -44,5 +48,11 @@ public class VisionTests
 		Assert.True(left.Active);
 		Assert.False(right.Active);
 		Assert.False(pointer.activeSelf);
+
+		// An enemy with no room yet that walks into a dark room is hidden there.
+		Assert.True(outsider.activeSelf);
+		outsider.transform.parent.position = new Vector3(8f, 0f, 0f);
+		Host.Run(0.1f);
+		Assert.False(outsider.activeSelf);
 	}
 }
