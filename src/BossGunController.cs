@@ -97,16 +97,16 @@ public class BossGunController : MonoBehaviour {
 	private void Shoot(GameObject target, BossWeapons weaponType)
 	{	
         Vector3 shotStartPos = BulletStartPosition + gameObject.transform.position;
-        // The flip mirrors the world x of the start point by the facing sign. When a BoxCollider2D
+        // The flip mirrors the x offset of the start point by the facing sign. When a BoxCollider2D
         // is present it is overwritten below without the flip.
-        shotStartPos.Set(shotStartPos.x * Mathf.Sign(gameObject.transform.localScale.x), shotStartPos.y, shotStartPos.z);
+        shotStartPos.Set(gameObject.transform.position.x + BulletStartPosition.x * Mathf.Sign(gameObject.transform.localScale.x), shotStartPos.y, shotStartPos.z);
 
         //If the gameobject has a collider, use the collider's starting positions in case the collider was initialized with an offset
         BoxCollider2D startCollider = GetComponent<BoxCollider2D>();
 
         if (startCollider != null)
         {
-            shotStartPos = startCollider.transform.position + BulletStartPosition;
+            shotStartPos = startCollider.transform.TransformPoint(startCollider.center) + BulletStartPosition;
         }
 
         //Aim at the target's collider if it has one
@@ -115,7 +115,7 @@ public class BossGunController : MonoBehaviour {
 
         if (endCollider != null)
         {
-            targetPos = endCollider.transform.position;
+            targetPos = endCollider.transform.TransformPoint(endCollider.center);
         }
                     
         // Using the current position to position the projectile to shoot out from
@@ -125,10 +125,8 @@ public class BossGunController : MonoBehaviour {
         float yIntercept = targetPos.y - shotStartPos.y;
         float xIntercept = targetPos.x - shotStartPos.x;
 		
-        // A zero x distance divides by zero, and atan only returns -90 to 90 degrees, so targets
-        // on the left get the same rotation as mirrored ones on the right. Velocity uses the
-        // normalized vector and is not affected.
-        double angle = System.Math.Atan(yIntercept / xIntercept);
+        // Atan2 keeps the quadrant, so a target on the left turns the projectile to face left.
+        double angle = System.Math.Atan2(yIntercept, xIntercept);
 		angle *= (180 / System.Math.PI);
 
         float x1 = targetPos.x - shotStartPos.x;

@@ -36,7 +36,8 @@ public class FlyingBossBulletController : MonoBehaviour
 			Destroy (this.gameObject, 10.0f);
 		}
 		else if (FlyingBossBulletType == FlyingBossBulletTypes.Laser) {
-			Destroy (this.gameObject, 2.0f);
+			// The laser sits on a pivot; the pivot goes with it.
+			Destroy (this.gameObject.transform.parent.gameObject, 2.0f);
 		}
 		else if (FlyingBossBulletType == FlyingBossBulletTypes.IonCannon) {
 			Destroy (this.gameObject, 3.0f);

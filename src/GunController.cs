@@ -102,9 +102,9 @@ public class GunController : MonoBehaviour {
 		//Set our targets to the collider's position instead so bullets kill players standing on consoles. Also if partially behind something
 		//that's a fun thing that I don't want to change at all
 		BoxCollider2D boxCollider = target.GetComponent<BoxCollider2D>();
-		// The collider's transform is the target's own transform, so this gives the same point.
+		// The collider's centre, which may sit off the target's origin.
 		if (boxCollider != null) {
-			targetVector = boxCollider.transform.position;
+			targetVector = boxCollider.transform.TransformPoint(boxCollider.center);
 		}
 		if (self != null) {
 			SquadMember sqm = gameObject.GetComponent<SquadMember>();

@@ -51,6 +51,7 @@ public class BossTests
 
 			guns = new GameObject("BossGuns").AddComponent<BossGunController>();
 			guns.transform.position = new Vector3(15f, 8f, 0f);
+			guns.transform.localScale = new Vector3(-1f, 1f, 1f);
 			guns.BossBullet = Shot("BossBullet", BossBulletController.BossBulletTypes.Gun, null);
 			guns.BossBomb = Shot("BossBomb", BossBulletController.BossBulletTypes.Bomb, null);
 			guns.BossPlasma = Shot("BossPlasma", BossBulletController.BossBulletTypes.Plasma, field);
@@ -91,13 +92,18 @@ public class BossTests
 		Assert.True(guns.Shooting);
 		Assert.NotEqual(0f, turret.transform.eulerAngles.z);
 		bool gun = false, bomb = false, plasma = false;
+		float firstShotX = float.NaN;
 		for (int i = 0; i < 400; i++) {
 			Host.Step();
-			gun |= GameObject.Find("BossBullet(Clone)") != null;
+			GameObject bullet = GameObject.Find("BossBullet(Clone)");
+			if (bullet != null && !gun) firstShotX = bullet.transform.position.x;
+			gun |= bullet != null;
 			bomb |= GameObject.Find("BossBomb(Clone)") != null;
 			plasma |= GameObject.Find("BossPlasma(Clone)") != null;
 		}
 		Assert.True(gun && bomb && plasma);
+		// Facing left, the guns still fire from where they stand.
+		Assert.InRange(firstShotX, 10f, 15f);
 		Assert.True(soldier.Health < 100);
 
 		head.ApplyDamage(50, null);
