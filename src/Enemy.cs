@@ -6,6 +6,7 @@ using System.Collections;
 /// </summary>
 public class Enemy : Avatar, ITrapInteractable {
 	public Avatar.EnemyClasses EnemyClass;
+	int regenerationLoops = 0;
 
 	// Use this for initialization
 	void Start () {
@@ -46,7 +47,8 @@ public class Enemy : Avatar, ITrapInteractable {
 			ShieldRegenerating = false;
 			Shield = 0;
 			yield return new WaitForSeconds(5);
-			if (EnemyClass == Avatar.EnemyClasses.ShieldGuard || EnemyClass == Avatar.EnemyClasses.SuperShieldGuard) {
+			// A loop another EMP already restarted is left to run alone.
+			if ((EnemyClass == Avatar.EnemyClasses.ShieldGuard || EnemyClass == Avatar.EnemyClasses.SuperShieldGuard) && !ShieldRegenerating) {
 				ShieldRegenerating = true;
 				StartCoroutine(ShieldRegeneration());
 			}
@@ -70,8 +72,10 @@ public class Enemy : Avatar, ITrapInteractable {
 			}
 			Healing = false;
 		} else if (currentEffect == Effects.Regenerate) {
-			// Keeps ticking every 4 seconds until ToggleHPRegen clears Regenerating.
-			while (Regenerating) {
+			// Keeps ticking every 4 seconds until ToggleHPRegen clears Regenerating or starts a
+			// newer loop.
+			int loop = ++regenerationLoops;
+			while (Regenerating && loop == regenerationLoops) {
 				if (Health < 95) {
 					Health += 5;
 					Debug.Log (this.gameObject.name + " regenerated and has " + Health + " health");

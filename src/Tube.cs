@@ -10,6 +10,7 @@ public class Tube : MonoBehaviour
     /// Colliders now inside the trigger; kept in step by enter and exit.
     /// </summary>
     protected HashSet<Collider2D> collSet = new HashSet<Collider2D>();
+    bool tubeStarted = false;
 
 	// Use this for initialization
 	void Start () 
@@ -62,10 +63,10 @@ public class Tube : MonoBehaviour
     {
         collSet.Add(coll);
 
-        // Checked on every entry, so each extra entry while the full squad is inside starts the
-        // sequence again.
-        if (correctAmountOfSquadAvailable())
+        // The sequence starts once, on the first entry that completes the squad.
+        if (!tubeStarted && correctAmountOfSquadAvailable())
         {
+            tubeStarted = true;
             ActivateTube();    
         }
     }

@@ -38,7 +38,7 @@ public class UI_Hud_CharPanel : MonoBehaviour
         yDefault = transform.localPosition.y;
 
         // The panel starts at the hidden x and slides in once delay runs out.
-        transform.position = new Vector3(xHide, yDefault, transform.localPosition.z);
+        transform.localPosition = new Vector3(xHide, yDefault, transform.localPosition.z);
 
         // The 1.8 second entrance wait is added to any per-panel delay set in the inspector, so
         // panels can be staggered.
