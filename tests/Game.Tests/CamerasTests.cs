@@ -3,6 +3,16 @@ using Xunit;
 
 public class CamerasTests
 {
+	/// <summary>A sweeping camera cone: the mesh it draws and the trigger it sees with.</summary>
+	static RotateCamera Cone (string name, Vector3 position) {
+		GameObject cam = new GameObject(name);
+		cam.transform.position = position;
+		cam.AddComponent<MeshFilter>();
+		cam.AddComponent<MeshRenderer>();
+		cam.AddComponent<PolygonCollider2D>().isTrigger = true;
+		return cam.AddComponent<RotateCamera>();
+	}
+
 	[Fact]
 	public void J13_CamerasAndSentries () {
 		RotateCamera sweep = null, unreversed = null;
@@ -10,19 +20,10 @@ public class CamerasTests
 		Enemy guard = null, intruder = null, second = null;
 		GunController turret = null;
 		SceneKit.Load("Cameras", () => {
-			GameObject cam = new GameObject("SecurityCamera");
-			cam.AddComponent<MeshFilter>();
-			cam.AddComponent<MeshRenderer>();
-			cam.AddComponent<PolygonCollider2D>().isTrigger = true;
-			sweep = cam.AddComponent<RotateCamera>();
+			sweep = Cone("SecurityCamera", Vector3.zero);
 			sweep.ReverseDirection = true;
-			GameObject other = new GameObject("UnreversedCamera");
-			other.AddComponent<MeshFilter>();
-			other.AddComponent<MeshRenderer>();
-			other.AddComponent<PolygonCollider2D>().isTrigger = true;
-			other.transform.position = new Vector3(0f, 40f, 0f);
-			unreversed = other.AddComponent<RotateCamera>();
-			SecurityCamera security = cam.AddComponent<SecurityCamera>();
+			unreversed = Cone("UnreversedCamera", new Vector3(0f, 40f, 0f));
+			SecurityCamera security = sweep.gameObject.AddComponent<SecurityCamera>();
 			security.Camera = sweep;
 			guard = Squad.Guard("Guard", new Vector3(10f, 2f, 0f));
 			EnemyBehaviorController brain = guard.GetComponent<EnemyBehaviorController>();

@@ -9,6 +9,15 @@ public class VisionTests
 		return DemoScenes.Box<BoxCollider2D>(room, Vector2.one, true).gameObject.AddComponent<VisionTrigger>();
 	}
 
+	/// <summary>An enemy whose sprite, a child, is what a VisionPointer shows and hides; returns the sprite.</summary>
+	static GameObject Watched (string name, float x) {
+		Enemy enemy = SceneKit.Unit(name, new Vector3(x, 0f, 0f), GameTags.Tags.Enemy).AddComponent<Enemy>();
+		GameObject sprite = new GameObject(name + "Sprite");
+		sprite.transform.parent = enemy.transform;
+		enemy.gameObject.AddComponent<VisionPointer>().Pointer = new[] { sprite };
+		return sprite;
+	}
+
 	[Fact]
 	public void J18_Vision () {
 		VisionTrigger left = null, right = null;
@@ -22,14 +31,8 @@ public class VisionTests
 			left = Room("LeftRoom", 0f);
 			right = Room("RightRoom", 10f);
 			medic = Squad.Member("Medic", new Vector3(-2f, 0f, 0f), Avatar.SquadClasses.Medic);
-			Enemy guard = SceneKit.Unit("Guard", new Vector3(12f, 0f, 0f), GameTags.Tags.Enemy).AddComponent<Enemy>();
-			pointer = new GameObject("GuardSprite");
-			pointer.transform.parent = guard.transform;
-			guard.gameObject.AddComponent<VisionPointer>().Pointer = new[] { pointer };
-			GameObject walker = SceneKit.Unit("Outsider", new Vector3(30f, 0f, 0f), GameTags.Tags.Enemy);
-			outsider = new GameObject("OutsiderSprite");
-			outsider.transform.parent = walker.transform;
-			walker.AddComponent<VisionPointer>().Pointer = new[] { outsider };
+			pointer = Watched("Guard", 12f);
+			outsider = Watched("Outsider", 30f);
 		});
 		Host.Run(0.5f);
 		Assert.True(left.Active && left.ExploredRoom);
