@@ -154,7 +154,7 @@ public abstract class AbstractInteractable : MonoBehaviour {
             Debug.Log(interaction.Calls + " " + interaction.Text);
             // The accessor counts as arrived once it is within 3 world units, a fixed distance
             // separate from the interaction's Range.
-            if (Vector3.Magnitude(((Component)accessor).gameObject.transform.position - this.gameObject.transform.position) < 3f)
+            if (Vector3.Magnitude(accessor.gameObject.transform.position - this.gameObject.transform.position) < 3f)
             {
                 currentInteraction = interactions.GetDirectInteraction(option);
                 if (currentInteraction != null && (currentInteraction.Text == "Activate" || currentInteraction.Text == "Open"

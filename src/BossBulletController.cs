@@ -55,7 +55,7 @@ public class BossBulletController : MonoBehaviour
 				}
 				else if (BossBulletType == BossBulletTypes.Plasma)
 				{
-					GameObject PlasmaField2 = (GameObject)Instantiate(PlasmaField, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+					Instantiate(PlasmaField, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
 					Destroy(gameObject);
 				}
 			}
@@ -85,7 +85,7 @@ public class BossBulletController : MonoBehaviour
 					{
 						// Here the field is set one unit toward the camera on z.
 						Vector3 PlasmaFieldPosition = new Vector3(0, 0, -1);
-						GameObject PlasmaField2 = (GameObject)Instantiate(PlasmaField, transform.position + PlasmaFieldPosition, Quaternion.Euler(new Vector3(0, 0, 0)));
+						Instantiate(PlasmaField, transform.position + PlasmaFieldPosition, Quaternion.Euler(new Vector3(0, 0, 0)));
 						Destroy(gameObject);
 					}
 	            }
@@ -112,7 +112,7 @@ public class BossBulletController : MonoBehaviour
 			}
 			else if (BossBulletType == BossBulletTypes.Plasma)
 			{
-				GameObject PlasmaField2 = (GameObject)Instantiate(PlasmaField, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+				Instantiate(PlasmaField, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
 				Destroy(gameObject);
 			}
         }

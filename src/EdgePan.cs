@@ -94,7 +94,7 @@ public class EdgePan : MonoBehaviour
         {
             // A nonzero speed is pushed into MinSpeed..MaxSpeed, keeping its sign, so even the
             // outer edge of the band pans at least MinSpeed.
-            xSpeed = (xSpeed > 0) ? xSpeed = Mathf.Clamp(xSpeed, MinSpeed, MaxSpeed) : xSpeed = Mathf.Clamp(xSpeed, -MaxSpeed, -MinSpeed);
+            xSpeed = (xSpeed > 0) ? Mathf.Clamp(xSpeed, MinSpeed, MaxSpeed) : Mathf.Clamp(xSpeed, -MaxSpeed, -MinSpeed);
         }
 
         // Panning scales with the orthographic size, so it covers the same share of the screen at
@@ -124,7 +124,7 @@ public class EdgePan : MonoBehaviour
 
         if (ySpeed != 0)
         {
-            ySpeed = (ySpeed > 0) ? ySpeed = Mathf.Clamp(ySpeed, MinSpeed, MaxSpeed) : ySpeed = Mathf.Clamp(ySpeed, -MaxSpeed, -MinSpeed); ;
+            ySpeed = (ySpeed > 0) ? Mathf.Clamp(ySpeed, MinSpeed, MaxSpeed) : Mathf.Clamp(ySpeed, -MaxSpeed, -MinSpeed);
         }
         
         return ySpeed * Time.deltaTime * Camera.main.orthographicSize * (1 / 2f);

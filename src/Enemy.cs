@@ -112,11 +112,8 @@ public class Enemy : Avatar, ITrapInteractable {
 			// Shield absorbs first; e.g. Shield 3 and damage 10 leave Shield 0 and Health takes 7.
 			if (Shield > 0) {
 				Shield -= damage;
-				int overDamage = damage;
 				if (Shield < 0) {
-					int oddShield = -Shield;
-					overDamage = Shield + damage;
-					damage = oddShield;
+					damage = -Shield;
 					Shield = 0;
 				} else {
 					damage = 0;

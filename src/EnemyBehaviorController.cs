@@ -91,7 +91,7 @@ public class EnemyBehaviorController : AbstractBehaviorController {
 						                                                  (Vector2)newTarget.transform.position, 
 						                                                  1 << LayerMask.NameToLayer("Terrain"));
 
-						if(!(bool)isTargetVisible) {
+						if(!isTargetVisible) {
 							Aggro(newTarget);
 						}
 					}	
@@ -116,14 +116,12 @@ public class EnemyBehaviorController : AbstractBehaviorController {
 	}
 
 	private void OnDrawGizmos(){
-		double AggroRad = AggroRadius;
 		Gizmos.color = new Color (1, 1, 1, 0.5f);
-		Gizmos.DrawWireSphere (transform.position, (float)AggroRad);
+		Gizmos.DrawWireSphere (transform.position, (float)AggroRadius);
 
-		double DeaggroRad = DeaggroRadius;
 		// Colour values above 1 are clamped, so this draws as red.
 		Gizmos.color = new Color (100, 1, 1, 0.5f);
-		Gizmos.DrawWireSphere (transform.position, (float)DeaggroRad);
+		Gizmos.DrawWireSphere (transform.position, (float)DeaggroRadius);
 	}
 
 }

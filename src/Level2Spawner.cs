@@ -21,8 +21,8 @@ public class Level2Spawner : MonoBehaviour {
             j++;
         }
 
-        GameObject b = Instantiate(EnemyTypes[j],
+        Instantiate(EnemyTypes[j],
                 transform.position,
-                transform.rotation) as GameObject;
+                transform.rotation);
     }    
 }

@@ -297,7 +297,6 @@ public class MouseController : MonoBehaviour
 	}
 	
 	private void UpdateRadialMenu(GameObject obj) {
-		Vector3 mousePos = Input.mousePosition;
 		menuLocation = Camera.main.ScreenToWorldPoint(Input.mousePosition); 
 		menuLocation.z = -1f;
 
@@ -372,7 +371,6 @@ public class MouseController : MonoBehaviour
 	}
 	
 	private void RemoveAllOutline() {
-		List<GameObject> _selectedObjects = selectedObjects;
 		for(int i = 0; i < selectedObjects.Count; i++) {
 			// i-- keeps the index at 0 as each removal shrinks the list, so every entry is
 			// removed.

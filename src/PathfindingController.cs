@@ -157,8 +157,7 @@ public class PathfindingController : MonoBehaviour
 		// clamped, so it can lie beyond either end.
 		Vector3 adjustedWaypoint = Vector3.Project((location - waypointLine[0].Position), waypointLine[1].Position - waypointLine[0].Position) + waypointLine[0].Position;
 		// The new point is usable by a group if either end waypoint is.
-		WaypointLinePoint wolp = new WaypointLinePoint(waypointLine[0], waypointLine[1], new DefaultWaypoint(adjustedWaypoint, waypointLine[0].EnabledForSquad || waypointLine[1].EnabledForSquad, waypointLine[0].EnabledForEnemy || waypointLine[1].EnabledForEnemy));
-		return wolp;
+		return new WaypointLinePoint(waypointLine[0], waypointLine[1], new DefaultWaypoint(adjustedWaypoint, waypointLine[0].EnabledForSquad || waypointLine[1].EnabledForSquad, waypointLine[0].EnabledForEnemy || waypointLine[1].EnabledForEnemy));
 	}
 
 	public void Idle()

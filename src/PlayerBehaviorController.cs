@@ -1,6 +1,3 @@
-using System;
-using Object = UnityEngine.Object;
-
 /// <summary>
 /// Adds no behaviour of its own.
 /// </summary>

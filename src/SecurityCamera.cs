@@ -97,8 +97,7 @@ public class SecurityCamera : MonoBehaviour
 	
 	void OnDrawGizmos() 
 	{
-		double debugRadius = AlertRadius;
 		Gizmos.color = new Color(1, 1, 1, 0.5f);
-		Gizmos.DrawWireSphere(transform.position, (float)debugRadius);
+		Gizmos.DrawWireSphere(transform.position, AlertRadius);
 	}
 }

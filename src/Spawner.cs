@@ -20,7 +20,7 @@ public class Spawner : MonoBehaviour
 		{
 			// Each enemy spawns one unit further along x, so they do not overlap.
 			Vector3 newPos = new Vector3(1, 0, 0);
-			GameObject enemyInstance = Instantiate(EnemyType, transform.position + newPos * i, transform.rotation) as GameObject;
+			Instantiate(EnemyType, transform.position + newPos * i, transform.rotation);
 			yield return new WaitForSeconds(timeInterval);
 		}
 

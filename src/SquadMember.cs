@@ -124,11 +124,8 @@ public class SquadMember : Avatar, ITrapInteractable {
 			// reaching Health; Shield 30, damage 10 leaves Shield 20 and no Health loss.
 			if(Shield > 0){
 				Shield -= damage;
-				int temp = damage;
 				if(Shield < 0){
-					int tempShield = -Shield;
-					temp = Shield + damage;
-					damage = tempShield;
+					damage = -Shield;
 					Shield = 0;
 				}
 				else{
