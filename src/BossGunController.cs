@@ -129,13 +129,10 @@ public class BossGunController : MonoBehaviour {
         double angle = System.Math.Atan2(yIntercept, xIntercept);
 		angle *= (180 / System.Math.PI);
 
-        float x1 = targetPos.x - shotStartPos.x;
-        float y1 = targetPos.y - shotStartPos.y;
-        
-        Vector2 v = new Vector2(x1, y1);
-        v.Normalize();
+        Vector2 direction = new Vector2(xIntercept, yIntercept);
+        direction.Normalize();
 
-        Vector3 startPoint = new Vector3(v.x, v.y, 0);
+        Vector3 startPoint = new Vector3(direction.x, direction.y, 0);
 
         if (weaponType == BossWeapons.Gun)
         {
@@ -146,8 +143,6 @@ public class BossGunController : MonoBehaviour {
 
             // Spawned two units along the aim line, away from the boss's own collider.
             GameObject bullet = (GameObject)Instantiate(BossBullet, shotStartPos + startPoint * 2, Quaternion.Euler(new Vector3(0, 0, (float)angle)));
-            Vector2 direction = new Vector2(x1, y1);
-            direction.Normalize();
             bullet.GetComponent<Rigidbody2D>().velocity = direction * gunBulletSpeed;
         }
         else if (weaponType == BossWeapons.Bomb)
@@ -158,9 +153,7 @@ public class BossGunController : MonoBehaviour {
             }
 
             GameObject bomb = (GameObject)Instantiate(BossBomb, shotStartPos + startPoint * 2, Quaternion.Euler(new Vector3(0, 0, (float)angle)));
-			Vector2 direction2 = new Vector2(x1, y1);
-            direction2.Normalize();
-            bomb.GetComponent<Rigidbody2D>().velocity = direction2 * bombBulletSpeed;
+            bomb.GetComponent<Rigidbody2D>().velocity = direction * bombBulletSpeed;
         }
         else if (weaponType == BossWeapons.Plasma)
         {
@@ -169,9 +162,7 @@ public class BossGunController : MonoBehaviour {
                 gameObject.GetComponent<AudioEffect>().PlayOneShotEffect(AudioEffect.OneShotSoundEffects.LaserShot);
             }
             GameObject plasma = (GameObject)Instantiate(BossPlasma, shotStartPos + startPoint * 2, Quaternion.Euler(new Vector3(0, 0, (float)angle)));
-			Vector2 direction3 = new Vector2(x1, y1);
-            direction3.Normalize();
-            plasma.GetComponent<Rigidbody2D>().velocity = direction3 * plasmaBulletSpeed;
+            plasma.GetComponent<Rigidbody2D>().velocity = direction * plasmaBulletSpeed;
         }
 	}
 

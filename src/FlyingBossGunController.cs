@@ -132,11 +132,10 @@ public class FlyingBossGunController : MonoBehaviour {
 		// Mirrors the muzzle offset when the boss is flipped on x.
 		BulletStartPos.x *= Mathf.Sign (this.gameObject.transform.localScale.x);
 		float length = Vector3.Distance (this.gameObject.transform.position+BulletStartPos, targetPos);
-		float adjacent0 = targetPos.x - (this.gameObject.transform.position.x+BulletStartPos.x);
-		double angle = System.Math.Acos (adjacent0 / length);
+		float adjacent = targetPos.x - (this.gameObject.transform.position.x+BulletStartPos.x);
+		double angle = System.Math.Acos (adjacent / length);
 		angle *= Mathf.Rad2Deg;
 		
-		float adjacent = targetPos.x - (this.gameObject.transform.position.x+BulletStartPos.x);
 		float opposite = targetPos.y - (this.gameObject.transform.position.y+BulletStartPos.y);
 		
 		// Acos returns 0..180 degrees, so the sign comes from whether the target is below the

@@ -122,9 +122,6 @@ public class GunController : MonoBehaviour {
 		double angle = Math.Atan (differenceY / differenceX);
 		//convert to degrees now
 		angle = angle * Mathf.Rad2Deg;
-		//Set the directional velocity 	
-		float bulletX = targetVector.x - startVector.x;
-		float bulletY = targetVector.y - startVector.y;
 		//Needed to make the bullet go UP after travelling on a downward angle and vice-versa
 		if (startVector.y > targetVector.y) {
 			angle = -angle;
@@ -135,12 +132,12 @@ public class GunController : MonoBehaviour {
 		//Flip across the x axis if the gun controller is facing left
 		newBullet.transform.localScale = Vector3.Scale (newBullet.transform.localScale, new Vector3 (Mathf.Sign (gameObject.transform.localScale.x), 1, 1));
 		//Give some velocity
-		Vector2 temp2 = new Vector2(bulletX, bulletY);
+		Vector2 direction = new Vector2(differenceX, differenceY);
 		//Normalize x and y so bullet doesn't fly faster diagonally
 		//Regular normalzation fucks with the vector's X and Y values, so just apply another weight x speed to it
-		temp2.Normalize ();
+		direction.Normalize ();
 		// Direction is normalized so speed is BulletSpeed at any angle.
-		newBullet.rigidbody2D.velocity = temp2 * BulletSpeed;
+		newBullet.rigidbody2D.velocity = direction * BulletSpeed;
 		//Set the type for fun stuff
 		if (Weapon == Weapons.BurstRifle) {
 			newBullet.GetComponent<BulletController> ().BulletType = BulletController.BulletTypes.BurstRifle;
