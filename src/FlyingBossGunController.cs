@@ -151,41 +151,41 @@ public class FlyingBossGunController : MonoBehaviour {
 			}
 			// Five bullets at -30, -15, 0, 15, 30 degrees around the aim direction.
 			for(int i = 0; i < 5; i++){
-				GameObject x = Instantiate (BossBullet, this.transform.position + BulletStartPos, Quaternion.Euler(new Vector3(0.0f, 0.0f, (float)angle+bulletOffset))) as GameObject;
-				x.GetComponent<FlyingBossBulletController>().FlyingBossBulletType = FlyingBossBulletController.FlyingBossBulletTypes.SpreadShot;
+				GameObject projectile = Instantiate (BossBullet, this.transform.position + BulletStartPos, Quaternion.Euler(new Vector3(0.0f, 0.0f, (float)angle+bulletOffset))) as GameObject;
+				projectile.GetComponent<FlyingBossBulletController>().FlyingBossBulletType = FlyingBossBulletController.FlyingBossBulletTypes.SpreadShot;
 				Quaternion q = Quaternion.AngleAxis(bulletOffset, this.gameObject.transform.forward);
 				Vector3 direction = new Vector3(adjacent, opposite, 0.0f);
 				direction = q * direction;
 			
 				direction.Normalize();
-				x.GetComponent<Rigidbody2D>().velocity = direction * this.spreadShotBulletSpeed;
+				projectile.GetComponent<Rigidbody2D>().velocity = direction * this.spreadShotBulletSpeed;
 				bulletOffset += 15f;
 			}
 		} else if (weaponType == FlyingBossWeapons.Bomb) {
 			if(this.gameObject.GetComponent<AudioEffect>()){
 				this.gameObject.GetComponent<AudioEffect>().PlayOneShotEffect(AudioEffect.OneShotSoundEffects.BombShot);
 			}
-			GameObject x = Instantiate (BossBomb, this.transform.position + BulletStartPos, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f))) as GameObject;
-			x.GetComponent<FlyingBossBulletController>().FlyingBossBulletType = FlyingBossBulletController.FlyingBossBulletTypes.Bomb;
-			x.GetComponent<Rigidbody2D>().velocity = Vector3.down * bombBulletSpeed;
+			GameObject projectile = Instantiate (BossBomb, this.transform.position + BulletStartPos, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f))) as GameObject;
+			projectile.GetComponent<FlyingBossBulletController>().FlyingBossBulletType = FlyingBossBulletController.FlyingBossBulletTypes.Bomb;
+			projectile.GetComponent<Rigidbody2D>().velocity = Vector3.down * bombBulletSpeed;
 		} else if(weaponType == FlyingBossWeapons.Laser){
 			if(this.gameObject.GetComponent<AudioEffect>()){
 				this.gameObject.GetComponent<AudioEffect>().PlayOneShotEffect(AudioEffect.OneShotSoundEffects.BeamChargeShot);
 			}
-			GameObject x = Instantiate (BossLaser, this.transform.position + BulletStartPos, Quaternion.Euler(new Vector3(0.0f, 0.0f, (float)angle+180))) as GameObject;
-			x.GetComponentInChildren<FlyingBossBulletController>().FlyingBossBulletType = FlyingBossBulletController.FlyingBossBulletTypes.Laser;
-			x.GetComponentInChildren<FlyingBossBulletController>().rot = (float)angle+180;
+			GameObject projectile = Instantiate (BossLaser, this.transform.position + BulletStartPos, Quaternion.Euler(new Vector3(0.0f, 0.0f, (float)angle+180))) as GameObject;
+			projectile.GetComponentInChildren<FlyingBossBulletController>().FlyingBossBulletType = FlyingBossBulletController.FlyingBossBulletTypes.Laser;
+			projectile.GetComponentInChildren<FlyingBossBulletController>().rot = (float)angle+180;
 			// Laser and ion cannon are parented so they move with the boss.
-			x.transform.parent = this.gameObject.transform;
+			projectile.transform.parent = this.gameObject.transform;
 		} else if(weaponType == FlyingBossWeapons.IonCannon){
 			if(this.gameObject.GetComponent<AudioEffect>()){
 				this.gameObject.GetComponent<AudioEffect>().PlayOneShotEffect(AudioEffect.OneShotSoundEffects.BeamChargeShot);
 			}
 			Vector3 offsetIonCannon = new Vector3(0f, 8.5f, 0f);
 			// The ion cannon spawns 8.5 units below the muzzle.
-			GameObject x = Instantiate (BossIonCannon, this.transform.position + BulletStartPos-offsetIonCannon, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f))) as GameObject;
-			x.GetComponent<FlyingBossBulletController>().FlyingBossBulletType = FlyingBossBulletController.FlyingBossBulletTypes.IonCannon;
-			x.transform.parent = this.gameObject.transform;
+			GameObject projectile = Instantiate (BossIonCannon, this.transform.position + BulletStartPos-offsetIonCannon, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f))) as GameObject;
+			projectile.GetComponent<FlyingBossBulletController>().FlyingBossBulletType = FlyingBossBulletController.FlyingBossBulletTypes.IonCannon;
+			projectile.transform.parent = this.gameObject.transform;
 
 		}
 	}

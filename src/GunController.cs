@@ -89,14 +89,14 @@ public class GunController : MonoBehaviour {
 		//Default start vector of the bullet
 		Vector3 startVector = gameObject.transform.position;
 		//Search through all the transforms and (ignoring case) see if that of the projectile start
-		Transform temp = gameObject.transform.Search("BulletStart");
+		Transform bulletStart = gameObject.transform.Search("BulletStart");
 		//This code right here has some BS duct tape work around for Tank Squad :((((
-		if (temp != null) {
+		if (bulletStart != null) {
 			//Get the vector of the thing
-			startVector = temp.position;
+			startVector = bulletStart.position;
 			//This is dumb for the gunner but let's do it anyway. Grab the x distance of the GUNNER, add half of it. OR CHANGE this.transform.position to 0
 			//We also need to multiply by the scale in the parent object! (Sign = -1 if less)
-			startVector.Set(gameObject.transform.position.x + Math.Abs(gameObject.transform.position.x - temp.position.x)*Mathf.Sign(gameObject.transform.localScale.x), startVector.y, startVector.z);
+			startVector.Set(gameObject.transform.position.x + Math.Abs(gameObject.transform.position.x - bulletStart.position.x)*Mathf.Sign(gameObject.transform.localScale.x), startVector.y, startVector.z);
 		}
 		Vector3 targetVector = target.transform.position;
 		//Set our targets to the collider's position instead so bullets kill players standing on consoles. Also if partially behind something

@@ -14,13 +14,13 @@ public class InteractableManager {
         this.controller = controller;
         // The list is captured once, when the manager is built, so interactables created later are
         // not included.
-        GameObject[] temp = GameTags.GetGameObjectsWithTagsToArray(new GameTags.Tags[] { GameTags.Tags.Interactable } );
+        GameObject[] taggedObjects = GameTags.GetGameObjectsWithTagsToArray(new GameTags.Tags[] { GameTags.Tags.Interactable } );
         this.interactables = new List<AbstractInteractable>();
-        for (int i = 0; i < temp.Length; i++)
+        for (int i = 0; i < taggedObjects.Length; i++)
         {
-            if (temp[i].GetComponent<AbstractInteractable>())
+            if (taggedObjects[i].GetComponent<AbstractInteractable>())
             {
-                interactables.Add(temp[i].GetComponent<AbstractInteractable>());
+                interactables.Add(taggedObjects[i].GetComponent<AbstractInteractable>());
                 
             }
         }
@@ -45,15 +45,15 @@ public class InteractableManager {
         AbstractInteractable recipient = IsInteractable(obj) ? obj.GetComponent<AbstractInteractable>() : null;
         foreach (AbstractInteractable a in interactables)
         {
-            List<Interaction> temp = a.GetIndirectInteractions(recipient);
-            for (int i = 0; i < temp.Count; i++)
+            List<Interaction> candidates = a.GetIndirectInteractions(recipient);
+            for (int i = 0; i < candidates.Count; i++)
             {
                 bool unique = true;
                 for (int j = 0; j < indirectOptions.Count; j++)
                 {
                     // LooseEquals removes duplicates, so several units offering the same action
                     // show it only once, taking the first one found.
-                    if (indirectOptions[j].LooseEquals(temp[i]))
+                    if (indirectOptions[j].LooseEquals(candidates[i]))
                     {
                         unique = false;
                         break;
@@ -61,7 +61,7 @@ public class InteractableManager {
                 }
                 if (unique)
                 {
-                    indirectOptions.Add(temp[i]);
+                    indirectOptions.Add(candidates[i]);
                 }
             }
             
@@ -70,13 +70,13 @@ public class InteractableManager {
         // check.
         if (obj != null && IsInteractable(obj))
         {
-            List<Interaction> temp = obj.GetComponent<AbstractInteractable>().GetDirectInteractions(isPlayerDirect(obj));
-            for (int i = 0; i < temp.Count; i++)
+            List<Interaction> candidates = obj.GetComponent<AbstractInteractable>().GetDirectInteractions(isPlayerDirect(obj));
+            for (int i = 0; i < candidates.Count; i++)
             {
                 bool unique = true;
                 for (int j = 0; j < indirectOptions.Count; j++)
                 {
-                    if (indirectOptions[j].LooseEquals(temp[i]))
+                    if (indirectOptions[j].LooseEquals(candidates[i]))
                     {
                         unique = false;
                         break;
@@ -84,7 +84,7 @@ public class InteractableManager {
                 }
                 if (unique)
                 {
-                    indirectOptions.Add(temp[i]);
+                    indirectOptions.Add(candidates[i]);
                 }
             }
         }

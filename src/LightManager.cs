@@ -68,14 +68,14 @@ public class LightManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Toggles only the first entry that matches temp; objects not in RoomsWithLight are ignored.
+    /// Toggles only the first entry that matches room; objects not in RoomsWithLight are ignored.
     /// </summary>
-    public void ToggleLight(GameObject temp)
+    public void ToggleLight(GameObject room)
     {
 
         foreach (var light in RoomsWithLight)
         {
-            if (light == temp)
+            if (light == room)
             {
 
                 light.GetComponent<RoomLight>().Toggle();

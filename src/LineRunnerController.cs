@@ -241,14 +241,14 @@ public class LineRunnerController : MonoBehaviour
 
     private void MakePoint()
     {
-        float rand = 1;
+        float lanesToFill = 1;
         List<int> options = new List<int>();
         for (int i = 0; i < holes.Length; i++)
         {
             options.Add(i);
         }
         // Removes all but one lane, so each point wave uses exactly one random lane.
-        for (int i = 0; i < (holes.Length - rand); i++)
+        for (int i = 0; i < (holes.Length - lanesToFill); i++)
         {
             
             // Example: 0.57 × 100 gives 57, and 57 % 3 gives index 0.
@@ -272,13 +272,13 @@ public class LineRunnerController : MonoBehaviour
     private void MakeObstacle()
     {
         // 75% of waves block one lane and 25% block two, so at least one lane always stays open.
-        float rand = (Random.Range(0f, 1f) < 0.75) ? 1 : 2;
+        float lanesToFill = (Random.Range(0f, 1f) < 0.75) ? 1 : 2;
         List<int> options = new List<int>();
         for (int i = 0; i < holes.Length; i++)
         {
             options.Add(i);
         }
-        for (int i = 0; i < (holes.Length - rand); i++)
+        for (int i = 0; i < (holes.Length - lanesToFill); i++)
         {
             
             int randomNumber = (int)(Random.Range(0f, 1f)*100) % options.Count;

@@ -148,15 +148,15 @@ public class MouseController : MonoBehaviour
 			// A right hold over 0.5 s opens the radial menu on release instead of issuing a
 			// command.
 			if(durationRightClick > selectTime) {
-				RaycastHit2D hitObject = Utils.RaycastWithTag(Camera.main.ScreenToWorldPoint(Input.mousePosition), GameTags.Tags.Interactable);
+				RaycastHit2D hit = Utils.RaycastWithTag(Camera.main.ScreenToWorldPoint(Input.mousePosition), GameTags.Tags.Interactable);
 				
 				removeEnemyFromSelected();
 				
 				if(selectedObjects.Count > 0) {
 					triggerRadialMenu = true;
 					
-					if(hitObject.collider != null) {
-						this.hitObject = hitObject.collider.gameObject;
+					if(hit.collider != null) {
+						this.hitObject = hit.collider.gameObject;
 					} else {
 						this.hitObject = null;
 					}

@@ -32,14 +32,14 @@ public class ObjectiveManager : MonoBehaviour
 			squad = GameTags.GetGameObjectsWithTags(GameTags.Tags.SquadMember);
 
 		// Find all objectives
-		GameObject[] temp = GameTags.GetGameObjectsWithTagsToArray(GameTags.Tags.Objective);
+		GameObject[] objectiveObjects = GameTags.GetGameObjectsWithTagsToArray(GameTags.Tags.Objective);
 		
-		for(int i = 0; i < temp.Length; i++)
+		for(int i = 0; i < objectiveObjects.Length; i++)
 		{
-			objectives.Add(temp[i].GetComponent<AbstractObjective>());
+			objectives.Add(objectiveObjects[i].GetComponent<AbstractObjective>());
 			// Init runs once per objective here; follow-up objectives get theirs when they are
 			// added in UpdateProgress.
-			temp[i].GetComponent<AbstractObjective>().Init();
+			objectiveObjects[i].GetComponent<AbstractObjective>().Init();
 		}
 		
 		RefreshText();

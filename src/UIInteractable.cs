@@ -4,5 +4,5 @@
 public class UIInteractable {
 
 	public AbstractInteractable interactable;
-	public tk2dSprite relatedSprited;
+	public tk2dSprite relatedSprite;
 }
