@@ -91,7 +91,7 @@ public class BossBulletController : MonoBehaviour
 	            }
 	        }
 		}
-        else if(col.gameObject.layer == 11)
+        else if(col.gameObject.layer == LayerMask.NameToLayer("Terrain"))
         {
             if (BossBulletType == BossBulletTypes.Gun)
             {

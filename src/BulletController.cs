@@ -81,7 +81,7 @@ public class BulletController : MonoBehaviour
 			} else if (col.gameObject.GetComponent<GameTags> ().Tag (GameTags.Tags.Door) && !PenetratingBullet) {
 				Destroy (this.gameObject);
 			}
-		} else if (col.gameObject.layer == 11) {
+		} else if (col.gameObject.layer == LayerMask.NameToLayer("Terrain")) {
 			if(!PenetratingBullet) {
 				Destroy (this.gameObject);
 			}

@@ -90,7 +90,7 @@ public class FlyingBossBulletController : MonoBehaviour
 				}
 			}
 
-		} else if (coll.gameObject.layer == 11) {
+		} else if (coll.gameObject.layer == LayerMask.NameToLayer("Terrain")) {
 			if (FlyingBossBulletType == FlyingBossBulletTypes.SpreadShot) {
 				Destroy(this.gameObject);
 			} else if(FlyingBossBulletType == FlyingBossBulletTypes.Bomb){
