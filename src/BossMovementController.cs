@@ -67,7 +67,7 @@ public class BossMovementController : MonoBehaviour {
 				//Constant for the departure angle
 				theta = UnityEngine.Random.Range (50, 70);
 				//Half-height is easier to calculate, so here's '1/2 of the h equation' calculated
-				targetHeight = ((length * Mathf.Tan ((Mathf.PI / 180) * theta))/(4));
+				targetHeight = ((length * Mathf.Tan (Mathf.Deg2Rad * theta))/(4));
 
 				//TESTING: DRAW LINES CALLED THROUGH TO SHOW ARC
 				Debug.DrawLine (new Vector3 (startX, Floor), new Vector3 (startX + (targetX - startX) / 2, Floor + targetHeight), Color.red, 10.0f);

@@ -26,8 +26,8 @@ public class FlyingOrbSpawner : MonoBehaviour {
 	}
 
 	public void SpawnFlyingOrb(){
-		GameObject temp = Instantiate (Orb, this.gameObject.transform.position, Quaternion.Euler (new Vector3 (0,0,0))) as GameObject;
-		temp.gameObject.GetComponent<FlyingOrb> ().BossTargetTrigger = FlyingBossTargetTrigger.gameObject;
+		GameObject orb = Instantiate (Orb, this.gameObject.transform.position, Quaternion.Euler (new Vector3 (0,0,0))) as GameObject;
+		orb.gameObject.GetComponent<FlyingOrb> ().BossTargetTrigger = FlyingBossTargetTrigger.gameObject;
 	}
 
 	public void StartSpawner(){

@@ -548,8 +548,8 @@ public class PathfindingController : MonoBehaviour
 	            // The step is not capped at the remaining distance, so Speed * deltaTime must stay
 	            // small compared with DistanceLeniency, or the object can move back and forth past
 	            // the waypoint.
-	            Vector2 t = direction.normalized * Speed * Time.deltaTime;
-	            this.transform.position += new Vector3(t.x, t.y, 0);
+	            Vector2 step = direction.normalized * Speed * Time.deltaTime;
+	            this.transform.position += new Vector3(step.x, step.y, 0);
             }
 		}
 		else

@@ -44,13 +44,11 @@ public class Tube : MonoBehaviour
                     cont.PathfindingEnabled = false;
                 }
                 
-                Vector2 dir = new Vector2(0, PlatformSpeed);
-                coll.gameObject.GetComponent<Rigidbody2D>().velocity = dir;
+                coll.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, PlatformSpeed);
             }   
         }
 
-        Vector2 dir2 = new Vector2(0, PlatformSpeed);
-        Platform.gameObject.GetComponent<Rigidbody2D>().velocity = dir2;
+        Platform.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, PlatformSpeed);
 
         yield return new WaitForSeconds(1f);
         // Loads the next section a second after the lift starts.

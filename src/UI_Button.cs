@@ -46,10 +46,10 @@ public class UI_Button : MonoBehaviour {
 		if(isHover)
 			targetAlpha = 1f;
 		
-		float curCol = btnHilight.color.a;
-		curCol = Mathf.Lerp(curCol,targetAlpha,0.06f);
+		float currAlpha = btnHilight.color.a;
+		currAlpha = Mathf.Lerp(currAlpha,targetAlpha,0.06f);
 		
-		btnHilight.color = new Color(btnHilight.color.r,btnHilight.color.g,btnHilight.color.b,curCol);
+		btnHilight.color = new Color(btnHilight.color.r,btnHilight.color.g,btnHilight.color.b,currAlpha);
 	}
 	
 	void OnMouseEnter()
